@@ -1,6 +1,7 @@
 using CefSharp;
 using LorlaZo.Lib.Infrastructure;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
 namespace LorlaZo.Lib.Services.Js
 {

@@ -5,7 +5,8 @@ namespace LorlaZo.Lib.Services.Js
     using CefSharp;
 
     using LorlaZo.Lib.Helpers;
-    using LorlaZo.Lib.Infrastructure.Ensure;
+    using LorlaZo.Lib.Infrastructure;
+    using static LorlaZo.Lib.Infrastructure.Ensure;
     using LorlaZo.Lib.Messages;
     using LorlaZo.ViewModel;
 

@@ -1,0 +1,7 @@
+namespace LorlaZo.Lib.Helpers
+{
+    public interface IJsonService
+    {
+        string Serialize(object value);
+    }
+}

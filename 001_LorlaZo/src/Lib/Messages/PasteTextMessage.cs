@@ -1,0 +1,6 @@
+namespace LorlaZo.Lib.Messages
+{
+    public class PasteTextMessage
+    {
+    }
+}

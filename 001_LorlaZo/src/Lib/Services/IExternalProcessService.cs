@@ -1,0 +1,9 @@
+namespace LorlaZo.Lib.Services
+{
+    public interface IExternalProcessService
+    {
+        void OpenUrl(string url);
+
+        void OpenFile(string filename);
+    }
+}

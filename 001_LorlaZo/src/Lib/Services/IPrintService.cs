@@ -1,0 +1,7 @@
+namespace LorlaZo.Lib.Services
+{
+    public interface IPrintService
+    {
+        void PrintUrl(string printUrl);
+    }
+}

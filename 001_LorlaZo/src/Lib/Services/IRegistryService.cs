@@ -1,0 +1,13 @@
+namespace LorlaZo.Lib.Services
+{
+    public interface IRegistryService
+    {
+        void CheckAndLaunchRegistration();
+
+        void RegisterSchemes();
+
+        bool CheckMailto();
+
+        void ResetDefault();
+    }
+}

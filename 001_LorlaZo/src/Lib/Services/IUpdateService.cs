@@ -1,0 +1,7 @@
+namespace LorlaZo.Lib.Services
+{
+    public interface IUpdateService
+    {
+        void Initialize();
+    }
+}

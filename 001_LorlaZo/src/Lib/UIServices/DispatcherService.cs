@@ -1,0 +1,13 @@
+using System;
+using System.Windows;
+
+namespace LorlaZo.Lib.UIServices
+{
+    internal class DispatcherService : IDispatcherService
+    {
+        public void RunOnMainThead(Action action)
+        {
+            Application.Current.Dispatcher.Invoke(action);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LorlaZo.Lib.UIServices
+{
+    public interface ITaskBarOverlayService
+    {
+        void UpdateBadgeOverlay(string badgeCount);
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for CefSharp (not served here): it renders nothing and runs no script.
+namespace CefSharp
+{
+    public class BrowserSettings
+    {
+    }
+}

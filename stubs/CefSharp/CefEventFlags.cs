@@ -1,0 +1,8 @@
+// Stand-in for CefSharp (not served here): it renders nothing and runs no script.
+namespace CefSharp
+{
+    public enum CefEventFlags
+    {
+        None = 0
+    }
+}

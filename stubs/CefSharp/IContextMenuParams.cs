@@ -1,0 +1,20 @@
+// Stand-in for CefSharp (not served here): it renders nothing and runs no script.
+using System.Collections.Generic;
+
+namespace CefSharp
+{
+    public interface IContextMenuParams
+    {
+        int XCoord { get; }
+
+        int YCoord { get; }
+
+        string SelectionText { get; }
+
+        string MisspelledWord { get; }
+
+        List<string> DictionarySuggestions { get; }
+
+        ContextMenuEditState EditStateFlags { get; }
+    }
+}

@@ -1,0 +1,34 @@
+// Stand-in for CefSharp (not served here): it renders nothing and runs no script.
+using System;
+using System.Windows.Forms;
+
+namespace CefSharp.WinForms
+{
+    public class ChromiumWebBrowser : Control, IWebBrowser
+    {
+        public ChromiumWebBrowser(string address)
+        {
+            Address = address;
+            BrowserRecord.Of(this).Later(() => IsBrowserInitialized = true);
+        }
+
+        public event EventHandler<FrameLoadEndEventArgs> FrameLoadEnd;
+
+        public string Address { get; private set; }
+
+        public bool IsBrowserInitialized { get; private set; }
+
+        public IContextMenuHandler MenuHandler { get; set; }
+
+        public void Load(string url)
+        {
+            Address = url;
+            BrowserRecord.Of(this).Later(() => FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(url)));
+        }
+
+        public void RegisterJsObject(string name, object objectToBind)
+        {
+            BrowserRecord.Of(this).BoundObjects[name] = objectToBind;
+        }
+    }
+}
