@@ -1,0 +1,41 @@
+using LorlaZo.Lib.UIServices;
+using System;
+
+namespace LorlaZo.Tests
+{
+    // The window's services are WPF and don't run under Mono: this plays the user at the window.
+    internal class WpfServices : IWindowService, IDispatcherService, ITaskBarOverlayService
+    {
+        public int Activations { get; private set; }
+
+        public int MainThreadRuns { get; private set; }
+
+        public string DirectoryToSelect { get; set; }
+
+        public string FileToSave { get; set; }
+
+        public void ActivateMainWindow()
+        {
+            Activations++;
+        }
+
+        public string SelectDirectoryOnMain(string path, string title)
+        {
+            return DirectoryToSelect;
+        }
+
+        public string SelectSaveFileOnMain(string directory, string fileName)
+        {
+            return FileToSave;
+        }
+
+        public void RunOnMainThead(Action action)
+        {
+            MainThreadRuns++;
+        }
+
+        public void UpdateBadgeOverlay(string badgeCount)
+        {
+        }
+    }
+}
