@@ -1,13 +1,12 @@
 #!/usr/bin/env bash
-# Builds the solution, runs the tests under Mono in a virtual display with a fresh HOME, and ends with "N passed, N failed".
+# Builds everything, runs the tests under Mono in a virtual display with a fresh HOME; ends with "N passed, N failed".
 set -uo pipefail
 cd "$(dirname "$0")"
 dotnet build LorlaZo.slnx -nologo -v q || exit 1
-packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+runner=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
 out=$(mktemp)
-HOME=$(mktemp -d) MONO_IOMAP=all xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
-  tests/LorlaZo.Tests/bin/Debug/net48/LorlaZo.Tests.dll -noshadow 2>&1 | tee "$out"
+HOME=$(mktemp -d) xvfb-run -a mono "$runner" tests/LorlaZo.Tests/bin/Debug/net48/LorlaZo.Tests.dll -noshadow | tee "$out"
 status=${PIPESTATUS[0]}
-read -r total errors failed skipped < <(sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$out" | tail -n 1)
-echo "$((${total:-0} - ${failed:-0} - ${skipped:-0})) passed, $((${failed:-0} + ${errors:-0})) failed"
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$out" |
+  awk '{ print $1 - $3 - $4 " passed, " $2 + $3 " failed" } END { if (!NR) print "0 passed, 1 failed" }'
 exit "$status"

@@ -31,7 +31,7 @@ namespace LorlaZo
             Exit(container);
         }
 
-        // A link from the command line (see RegistryService.RegisterSchemes) opens once the main page has loaded.
+        // A link on the command line (see RegistryService.RegisterSchemes) opens once the main page has loaded.
         public static void OpenLinks(BrowserViewModel viewModel, IEnumerable<string> links)
         {
             foreach (var link in links.Where(l => Uri.IsWellFormedUriString(l, UriKind.Absolute)))

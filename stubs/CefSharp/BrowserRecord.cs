@@ -1,18 +1,15 @@
-// Stand-in for CefSharp (not served here): it renders nothing and runs no script.
+// CefSharp stand-in (see README). Not in CefSharp: what each browser was asked, for a test or a try to read.
 using System;
 using System.Collections.Concurrent;
 using System.Threading.Tasks;
 
 namespace CefSharp
 {
-    // Not in CefSharp: what each browser was asked, for a test or a try to read.
     public class BrowserRecord
     {
         public static readonly ConcurrentDictionary<IWebBrowser, BrowserRecord> All = new ConcurrentDictionary<IWebBrowser, BrowserRecord>();
 
         private Task pending = Task.FromResult(0);
-
-        public static BrowserRecord Of(IWebBrowser browser) => All.GetOrAdd(browser, b => new BrowserRecord());
 
         public ConcurrentQueue<string> Scripts { get; } = new ConcurrentQueue<string>();
 
@@ -22,18 +19,14 @@ namespace CefSharp
 
         public ConcurrentDictionary<string, object> BoundObjects { get; } = new ConcurrentDictionary<string, object>();
 
-        public string Html { get; set; }
+        public static BrowserRecord Of(IWebBrowser browser) => All.GetOrAdd(browser, b => new BrowserRecord());
 
         // Runs what a call causes shortly after that call has returned, in the order asked.
         public void Later(Action action)
         {
-            lock (All)
+            lock (this)
             {
-                pending = pending.ContinueWith(async t =>
-                {
-                    await Task.Delay(50);
-                    action();
-                }).Unwrap();
+                pending = pending.ContinueWith(t => Task.Delay(50).ContinueWith(d => action())).Unwrap();
             }
         }
     }

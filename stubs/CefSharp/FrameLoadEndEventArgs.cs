@@ -1,15 +1,9 @@
-// Stand-in for CefSharp (not served here): it renders nothing and runs no script.
+// CefSharp stand-in (see README).
 using System;
 
 namespace CefSharp
 {
     public class FrameLoadEndEventArgs : EventArgs
     {
-        public FrameLoadEndEventArgs(string url)
-        {
-            Url = url;
-        }
-
-        public string Url { get; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for CefSharp (not served here): it renders nothing and runs no script.
+// CefSharp stand-in (see README).
 namespace CefSharp
 {
     public interface IFrame

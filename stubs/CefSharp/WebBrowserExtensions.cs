@@ -1,4 +1,4 @@
-// Stand-in for CefSharp (not served here): it renders nothing and runs no script.
+// CefSharp stand-in (see README).
 using System;
 using System.Threading.Tasks;
 
@@ -12,31 +12,14 @@ namespace CefSharp
             return Task.FromResult(0);
         }
 
-        public static void Copy(this IWebBrowser browser)
-        {
-            BrowserRecord.Of(browser).EditCommands.Enqueue("Copy");
-        }
+        public static void Copy(this IWebBrowser browser) => BrowserRecord.Of(browser).EditCommands.Enqueue("Copy");
 
-        public static void Paste(this IWebBrowser browser)
-        {
-            BrowserRecord.Of(browser).EditCommands.Enqueue("Paste");
-        }
+        public static void Paste(this IWebBrowser browser) => BrowserRecord.Of(browser).EditCommands.Enqueue("Paste");
 
-        public static void ReplaceMisspelling(this IWebBrowser browser, string word)
-        {
-            BrowserRecord.Of(browser).EditCommands.Enqueue("ReplaceMisspelling " + word);
-        }
+        public static void ReplaceMisspelling(this IWebBrowser browser, string word) => BrowserRecord.Of(browser).EditCommands.Enqueue("Replace " + word);
 
-        public static void AddWordToDictionary(this IWebBrowser browser, string word)
-        {
-            BrowserRecord.Of(browser).Words.Enqueue(word);
-        }
+        public static void AddWordToDictionary(this IWebBrowser browser, string word) => BrowserRecord.Of(browser).Words.Enqueue(word);
 
-        public static bool LoadHtml(this IWebBrowser browser, string html, string url)
-        {
-            BrowserRecord.Of(browser).Html = html;
-            browser.Load(url);
-            return true;
-        }
+        public static void LoadHtml(this IWebBrowser browser, string html, string url) => browser.Load(url);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Squirrel.Windows (not served here): a small working replacement for what LorlaZo calls.
+// Squirrel.Windows stand-in (see README).
 using System;
 using System.Collections.Generic;
 

@@ -1,11 +1,9 @@
-// Stand-in for Squirrel.Windows (not served here): a small working replacement for what LorlaZo calls.
+// Squirrel.Windows stand-in (see README).
 using System;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
@@ -14,49 +12,35 @@ namespace Squirrel
     public class UpdateManager : IDisposable
     {
         private readonly string urlOrPath;
-        private readonly string rootDirectory;
 
-        public UpdateManager(string urlOrPath, string applicationName = null, string rootDirectory = null)
+        public UpdateManager(string urlOrPath)
         {
-            this.urlOrPath = urlOrPath;
-            // The app runs from root/app-x.y.z and its packages are kept in root/packages.
-            this.rootDirectory = rootDirectory ?? Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            this.urlOrPath = urlOrPath.TrimEnd('/', '\\') + "/";
         }
 
         private static string ExePath => Assembly.GetEntryAssembly().Location;
 
-        private static string ShortcutPath => Path.Combine(
-            Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory),
-            Path.GetFileNameWithoutExtension(ExePath) + ".url");
+        private static string ShortcutPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), Path.GetFileNameWithoutExtension(ExePath) + ".url");
 
-        // RELEASES lists "SHA1 file size" a line; the newest full package above the running version is fetched.
+        // RELEASES has a line "SHA1 file size" a package; the newest full one above the running version goes to
+        // the packages folder beside the app's own (the app runs from root/app-x.y.z).
         public async Task<string> UpdateApp()
         {
             var current = Assembly.GetEntryAssembly()?.GetName().Version ?? new Version(0, 0);
-            var newest = Encoding.UTF8.GetString(await Fetch("RELEASES"))
-                .Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries)
-                .Select(line => line.Trim().Split(' '))
-                .Select(parts => new { Sha1 = parts[0], File = parts[1], Match = Regex.Match(parts[1], @"-(\d+(\.\d+)+)-full\.nupkg$") })
-                .Where(release => release.Match.Success && new Version(release.Match.Groups[1].Value) > current)
-                .OrderByDescending(release => new Version(release.Match.Groups[1].Value))
-                .FirstOrDefault();
-            if (newest == null)
+            var newest = (await Fetch("RELEASES"))
+                .Split('\n')
+                .Select(line => Regex.Match(line, @"\S+ (\S+-(\d+(\.\d+)+)-full\.nupkg) "))
+                .Where(match => match.Success && new Version(match.Groups[2].Value) > current)
+                .OrderBy(match => new Version(match.Groups[2].Value))
+                .LastOrDefault()?.Groups[1].Value;
+            if (newest != null)
             {
-                return null;
+                var packages = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "packages");
+                Directory.CreateDirectory(packages);
+                await Fetch(newest, Path.Combine(packages, newest));
             }
 
-            var package = await Fetch(newest.File);
-            using (var sha1 = SHA1.Create())
-            {
-                if (!BitConverter.ToString(sha1.ComputeHash(package)).Replace("-", string.Empty).Equals(newest.Sha1, StringComparison.OrdinalIgnoreCase))
-                {
-                    throw new InvalidDataException(newest.File + " does not match its SHA1");
-                }
-            }
-
-            var packages = Directory.CreateDirectory(Path.Combine(rootDirectory, "packages")).FullName;
-            File.WriteAllBytes(Path.Combine(packages, newest.File), package);
-            return newest.File;
+            return newest;
         }
 
         public void CreateShortcutForThisExe()
@@ -65,26 +49,23 @@ namespace Squirrel
             File.WriteAllText(ShortcutPath, "[InternetShortcut]\r\nURL=" + new Uri(ExePath).AbsoluteUri + "\r\n");
         }
 
-        public void RemoveShortcutForThisExe()
-        {
-            File.Delete(ShortcutPath);
-        }
+        public void RemoveShortcutForThisExe() => File.Delete(ShortcutPath);
 
         public void Dispose()
         {
         }
 
-        private async Task<byte[]> Fetch(string name)
+        private async Task<string> Fetch(string name, string path = null)
         {
-            var location = urlOrPath.TrimEnd('/', '\\') + "/" + name;
-            if (!location.StartsWith("http", StringComparison.OrdinalIgnoreCase))
-            {
-                return File.ReadAllBytes(location);
-            }
-
             using (var client = new WebClient())
             {
-                return await client.DownloadDataTaskAsync(location);
+                if (path == null)
+                {
+                    return await client.DownloadStringTaskAsync(urlOrPath + name);
+                }
+
+                await client.DownloadFileTaskAsync(urlOrPath + name, path);
+                return path;
             }
         }
     }

@@ -8,6 +8,7 @@ using System;
 using System.Linq;
 using System.Threading;
 using Unity;
+using Xunit;
 
 namespace LorlaZo.Tests
 {
@@ -18,15 +19,16 @@ namespace LorlaZo.Tests
         {
             Settings.Default.BaseUrl = Settings.Default.DownloadsPath = Settings.Default.LastSavePath = string.Empty;
             Container = Bootstrapper.Build();
-            Container.RegisterInstance<IWindowService>(Wpf);
-            Container.RegisterInstance<IDispatcherService>(Wpf);
-            Container.RegisterInstance<ITaskBarOverlayService>(Wpf);
+            Container.RegisterInstance<IWindowService>(Wpf).RegisterInstance<IDispatcherService>(Wpf).RegisterInstance<ITaskBarOverlayService>(Wpf);
             ViewModel = Container.Resolve<IViewModelFactory>().Resolve<BrowserViewModel>();
             Program.OpenLinks(ViewModel, args);
             Constants = Container.Resolve<IAppConstants>();
             Record = BrowserRecord.Of(ViewModel.Browser);
             Page = (IJsBinding)Record.BoundObjects[Constants.JsBindingName];
             WaitUntil(() => ViewModel.Browser.IsBrowserInitialized);
+
+            // A WinForms control sets a context up; the page calls in on the browser's threads, which have none.
+            SynchronizationContext.SetSynchronizationContext(null);
         }
 
         public WpfServices Wpf { get; } = new WpfServices();
@@ -43,22 +45,12 @@ namespace LorlaZo.Tests
 
         public static void WaitUntil(Func<bool> condition)
         {
-            var deadline = DateTime.UtcNow.AddSeconds(20);
-            while (!condition())
+            for (var deadline = DateTime.UtcNow.AddSeconds(20); !condition(); Thread.Sleep(20))
             {
-                if (DateTime.UtcNow > deadline)
-                {
-                    throw new TimeoutException();
-                }
-
-                Thread.Sleep(20);
+                Assert.True(DateTime.UtcNow < deadline, "timed out");
             }
         }
 
-        public void WaitForScript(string format, params object[] args)
-        {
-            var script = string.Format(format, args);
-            WaitUntil(() => Record.Scripts.Contains(script));
-        }
+        public void WaitForScript(string format, params object[] args) => WaitUntil(() => Record.Scripts.Contains(string.Format(format, args)));
     }
 }

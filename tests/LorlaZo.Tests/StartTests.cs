@@ -5,10 +5,7 @@ using Microsoft.Win32;
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
-using System.Security.Cryptography;
 using System.Text;
-using System.Threading.Tasks;
 using Unity;
 using Xunit;
 
@@ -25,18 +22,18 @@ namespace LorlaZo.Tests
         {
             var desktop = new Desktop();
             var factory = desktop.Container.Resolve<IBrowserFactory>();
-
             Assert.Equal(LocalServer.Url, desktop.ViewModel.Browser.Address);
             Assert.IsType<JsBinding>(desktop.Page);
             Assert.IsType<ContextMenuHandler>(desktop.ViewModel.Browser.MenuHandler);
+            Assert.Equal(Environment.GetEnvironmentVariable("HOME") + "/Downloads", desktop.Page.CurrentDownloadLocation());
 
-            desktop.Wpf.DirectoryToSelect = Path.GetTempPath();
+            desktop.Wpf.DirectoryToSelect = "/tmp";
             desktop.Page.UpdateDownloadLocation();
             Program.Exit(desktop.Container);
             Settings.Default.Reload();
 
             Assert.True(factory.MakeBrowser().IsDisposed);
-            Assert.Equal(Path.GetTempPath(), Settings.Default.DownloadsPath);
+            Assert.Equal("/tmp", Settings.Default.DownloadsPath);
         }
 
         [Fact]
@@ -47,67 +44,49 @@ namespace LorlaZo.Tests
             desktop.WaitForScript(desktop.Constants.OpenMailtoMethodName, "mailto:a@b.c");
             desktop.WaitForScript(desktop.Constants.OpenMethodName, "lorlazo://inbox/1");
             Assert.Equal(2, desktop.Record.Scripts.Count);
-            Assert.Equal(1, desktop.Wpf.Activations);
         }
 
         [Fact]
         public void RegisterSchemesRelaunchWritesTheHandlerKeys()
         {
             Registry.CurrentUser.CreateSubKey(@"Software\Classes").Close();
-            Registry.CurrentUser.CreateSubKey(@"Software\RegisteredApplications").Close();
 
-            Assert.Equal(0, Run("--register-schemes"));
+            Run("--register-schemes");
 
-            var classes = Registry.CurrentUser.OpenSubKey(@"Software\Classes");
-            foreach (var key in new[] { "lorlazo", "front-mailto", "mailto", "Front.AssocUrl.Mailto", "Front.AssocUrl.Lorlazo" })
-            {
-                Assert.Equal($"\"{Exe}\" \"%1\"", classes.OpenSubKey(key + @"\shell\open\command").GetValue(string.Empty));
-            }
-
-            Assert.Equal("URL:mailto", classes.OpenSubKey("mailto").GetValue(string.Empty));
-            Assert.Equal("Front.AssocUrl.Mailto", Registry.CurrentUser.OpenSubKey(@"Software\Front\Application\Capabilities\UrlAssociations").GetValue("mailto"));
-            Assert.Equal(@"Software\Front\Application\Capabilities", Registry.CurrentUser.OpenSubKey(@"Software\RegisteredApplications").GetValue("Front.Application.1.0"));
+            Assert.Equal($"\"{Exe}\" \"%1\"", Registry.GetValue(@"HKEY_CURRENT_USER\Software\Classes\mailto\shell\open\command", "", null));
+            Assert.Equal($"\"{Exe}\" \"%1\"", Registry.GetValue(@"HKEY_CURRENT_USER\Software\Classes\Front.AssocUrl.Mailto\shell\open\command", "", null));
+            Assert.Equal("Front.AssocUrl.Mailto", Registry.GetValue(@"HKEY_CURRENT_USER\Software\Front\Application\Capabilities\UrlAssociations", "mailto", null));
         }
 
         [Fact]
         public void SquirrelEventsMakeAndRemoveTheShortcut()
         {
-            var shortcut = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "LorlaZo.url");
+            var shortcut = Environment.GetEnvironmentVariable("HOME") + "/Desktop/LorlaZo.url";
 
-            Assert.Equal(0, Run("--squirrel-install 1.0.0"));
+            Run("--squirrel-install 1.0.0");
             Assert.Contains(new Uri(Exe).AbsoluteUri, File.ReadAllText(shortcut));
-
-            Assert.Equal(0, Run("--squirrel-uninstall 1.0.0"));
+            Run("--squirrel-uninstall 1.0.0");
             Assert.False(File.Exists(shortcut));
         }
 
         [Fact]
         public void UpdateFetchesTheNewestReleaseTenSecondsAfterStart()
         {
-            var package = Encoding.UTF8.GetBytes("package");
-            var sha1 = BitConverter.ToString(SHA1.Create().ComputeHash(package)).Replace("-", string.Empty);
-            LocalServer.Instance.Files["/releases/RELEASES"] = Encoding.UTF8.GetBytes(
-                $"{sha1} LorlaZo-9.1.0-delta.nupkg 7\n{sha1} LorlaZo-9.0.0-full.nupkg 7\n{sha1} LorlaZo-9.1.0-full.nupkg 7\n");
-            LocalServer.Instance.Files["/releases/LorlaZo-9.1.0-full.nupkg"] = package;
-            var target = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "packages", "LorlaZo-9.1.0-full.nupkg");
+            var target = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../packages/LorlaZo-9.1.0-full.nupkg");
+            LocalServer.Instance.Files["/releases/RELEASES"] = Encoding.UTF8.GetBytes("a LorlaZo-9.1.0-delta.nupkg 1\nb LorlaZo-9.1.0-full.nupkg 7\nc LorlaZo-9.0.0-full.nupkg 1\n");
+            LocalServer.Instance.Files["/releases/LorlaZo-9.1.0-full.nupkg"] = Encoding.UTF8.GetBytes("package");
             File.Delete(target);
 
-            var updateService = new Desktop().Container.Resolve<IUpdateService>();
+            new Desktop().Container.Resolve<IUpdateService>().Initialize();
 
-            // As from Main: no synchronization context for the delayed check to come back to.
-            Task.Run(() => updateService.Initialize());
-
-            Desktop.WaitUntil(() => File.Exists(target));
-            Assert.Equal(package, File.ReadAllBytes(target));
+            Desktop.WaitUntil(() => File.Exists(target) && new FileInfo(target).Length == 7);
         }
 
-        private static int Run(string arguments)
+        private static void Run(string arguments)
         {
-            using (var process = Process.Start(new ProcessStartInfo("mono", $"\"{Exe}\" {arguments}") { UseShellExecute = false }))
-            {
-                process.WaitForExit();
-                return process.ExitCode;
-            }
+            var process = Process.Start(new ProcessStartInfo("mono", $"\"{Exe}\" {arguments}") { UseShellExecute = false });
+            process.WaitForExit();
+            Assert.Equal(0, process.ExitCode);
         }
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace LorlaZo.Tests
 {
-    // The window's services are WPF and don't run under Mono: this plays the user at the window.
+    // The window's services are WPF, which doesn't run under Mono: this plays the user at the window.
     internal class WpfServices : IWindowService, IDispatcherService, ITaskBarOverlayService
     {
         public int Activations { get; private set; }
@@ -14,25 +14,13 @@ namespace LorlaZo.Tests
 
         public string FileToSave { get; set; }
 
-        public void ActivateMainWindow()
-        {
-            Activations++;
-        }
+        public void ActivateMainWindow() => Activations++;
 
-        public string SelectDirectoryOnMain(string path, string title)
-        {
-            return DirectoryToSelect;
-        }
+        public string SelectDirectoryOnMain(string path, string title) => DirectoryToSelect;
 
-        public string SelectSaveFileOnMain(string directory, string fileName)
-        {
-            return FileToSave;
-        }
+        public string SelectSaveFileOnMain(string directory, string fileName) => FileToSave;
 
-        public void RunOnMainThead(Action action)
-        {
-            MainThreadRuns++;
-        }
+        public void RunOnMainThead(Action action) => MainThreadRuns++;
 
         public void UpdateBadgeOverlay(string badgeCount)
         {

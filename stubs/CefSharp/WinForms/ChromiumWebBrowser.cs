@@ -1,4 +1,4 @@
-// Stand-in for CefSharp (not served here): it renders nothing and runs no script.
+// CefSharp stand-in (see README).
 using System;
 using System.Windows.Forms;
 
@@ -9,8 +9,14 @@ namespace CefSharp.WinForms
         public ChromiumWebBrowser(string address)
         {
             Address = address;
-            BrowserRecord.Of(this).Later(() => IsBrowserInitialized = true);
+            BrowserRecord.Of(this).Later(() =>
+            {
+                IsBrowserInitialized = true;
+                BrowserInitialized?.Invoke(this, EventArgs.Empty);
+            });
         }
+
+        public event EventHandler BrowserInitialized;
 
         public event EventHandler<FrameLoadEndEventArgs> FrameLoadEnd;
 
@@ -23,12 +29,9 @@ namespace CefSharp.WinForms
         public void Load(string url)
         {
             Address = url;
-            BrowserRecord.Of(this).Later(() => FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(url)));
+            BrowserRecord.Of(this).Later(() => FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs()));
         }
 
-        public void RegisterJsObject(string name, object objectToBind)
-        {
-            BrowserRecord.Of(this).BoundObjects[name] = objectToBind;
-        }
+        public void RegisterJsObject(string name, object objectToBind) => BrowserRecord.Of(this).BoundObjects[name] = objectToBind;
     }
 }

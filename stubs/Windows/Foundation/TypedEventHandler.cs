@@ -1,4 +1,4 @@
-// Stand-in for the Windows Runtime (not served here).
+// Windows Runtime stand-in (see README).
 namespace Windows.Foundation
 {
     public delegate void TypedEventHandler<TSender, TResult>(TSender sender, TResult args);

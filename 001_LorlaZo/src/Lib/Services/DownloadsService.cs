@@ -11,9 +11,6 @@ namespace LorlaZo.Lib.Services
 {
     internal class DownloadsService : IDownloadsService
     {
-        private const string DownloadType = "download";
-        private const string PreviewType = "preview";
-
         private readonly ISettingsService settingsService;
         private readonly IWindowService windowService;
         private readonly IExternalProcessService externalProcessService;
@@ -40,25 +37,26 @@ namespace LorlaZo.Lib.Services
 
         public void DownloadFile(string url, string name, bool promptForPath)
         {
-            var path = Path.Combine(settingsService.DownloadsPath, name);
+            var path = promptForPath
+                ? windowService.SelectSaveFileOnMain(settingsService.LastSavePath, name)
+                : Path.Combine(settingsService.DownloadsPath, name);
+            if (string.IsNullOrWhiteSpace(path))
+            {
+                return;
+            }
+
             if (promptForPath)
             {
-                path = windowService.SelectSaveFileOnMain(settingsService.LastSavePath, name);
-                if (string.IsNullOrWhiteSpace(path))
-                {
-                    return;
-                }
-
                 settingsService.LastSavePath = Path.GetDirectoryName(path);
             }
 
-            Download(url, path, DownloadType, null);
+            Download(url, path, "download", null);
         }
 
         public void PreviewFile(string url, string name)
         {
             var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), name);
-            Download(url, path, PreviewType, () => externalProcessService.OpenFile(path));
+            Download(url, path, "preview", () => externalProcessService.OpenFile(path));
         }
 
         public void CancelDownload(string url)
@@ -69,16 +67,16 @@ namespace LorlaZo.Lib.Services
             }
         }
 
+        // Progress, failure and completion go to every page as messages; the type tells a download from a preview.
         private void Download(string url, string path, string type, Action onCompleted)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            var client = new WebClient();
-            downloads[url] = client;
+            var client = downloads[url] = new WebClient();
             client.DownloadProgressChanged += (s, e) => messenger.Send(new DownloadDidProgressMessage(url, e.ProgressPercentage, type));
             client.DownloadFileCompleted += (s, e) =>
             {
                 downloads.TryRemove(url, out _);
-                client.Dispose();
+                ((WebClient)s).Dispose();
                 if (e.Cancelled || e.Error != null)
                 {
                     File.Delete(path);

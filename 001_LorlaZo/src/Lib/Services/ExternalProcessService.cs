@@ -4,22 +4,16 @@ namespace LorlaZo.Lib.Services
 {
     internal class ExternalProcessService : IExternalProcessService
     {
-        public void OpenUrl(string url)
-        {
-            Start(url);
-        }
+        public void OpenUrl(string url) => Open(url);
 
-        public void OpenFile(string filename)
-        {
-            Start(filename);
-        }
+        public void OpenFile(string filename) => Open(filename);
 
-        // Opens with the system's default handler; a missing handler is not the page's concern.
-        private static void Start(string fileName)
+        // The system's default handler opens it; a missing handler is no concern of the page's.
+        private static void Open(string target)
         {
             try
             {
-                Process.Start(fileName);
+                Process.Start(target);
             }
             catch
             {

@@ -20,42 +20,29 @@ namespace LorlaZo.Lib.UIServices
             dispatcherService.RunOnMainThead(() =>
             {
                 var window = System.Windows.Application.Current.MainWindow;
-                if (window.WindowState == WindowState.Minimized)
-                {
-                    window.WindowState = WindowState.Normal;
-                }
-
+                window.WindowState = window.WindowState == WindowState.Minimized ? WindowState.Normal : window.WindowState;
                 window.Activate();
             });
         }
 
         public string SelectDirectoryOnMain(string path, string title)
         {
-            string selected = null;
-            dispatcherService.RunOnMainThead(() =>
-            {
-                using (var dialog = new FolderBrowserDialog { SelectedPath = path, Description = title })
-                {
-                    if (dialog.ShowDialog() == DialogResult.OK)
-                    {
-                        selected = dialog.SelectedPath;
-                    }
-                }
-            });
-            return selected;
+            return Show(new FolderBrowserDialog { SelectedPath = path, Description = title }, d => d.SelectedPath);
         }
 
         public string SelectSaveFileOnMain(string directory, string fileName)
         {
+            return Show(new SaveFileDialog { InitialDirectory = directory, FileName = fileName }, d => d.FileName);
+        }
+
+        private string Show<T>(T dialog, System.Func<T, string> result) where T : CommonDialog
+        {
             string selected = null;
             dispatcherService.RunOnMainThead(() =>
             {
-                using (var dialog = new SaveFileDialog { InitialDirectory = directory, FileName = fileName })
+                using (dialog)
                 {
-                    if (dialog.ShowDialog() == DialogResult.OK)
-                    {
-                        selected = dialog.FileName;
-                    }
+                    selected = dialog.ShowDialog() == DialogResult.OK ? result(dialog) : null;
                 }
             });
             return selected;

@@ -1,4 +1,4 @@
-// Stand-in for the Windows Runtime (not served here): its presence tells that toasts can be activated.
+// Windows Runtime stand-in (see README).
 namespace Windows.ApplicationModel.Background
 {
     public sealed class ToastNotificationActionTrigger

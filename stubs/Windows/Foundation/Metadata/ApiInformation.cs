@@ -1,4 +1,4 @@
-// Stand-in for the Windows Runtime (not served here): a type is present when it is loaded in this process.
+// Windows Runtime stand-in (see README): a type is present when this process has loaded it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,9 +10,6 @@ namespace Windows.Foundation.Metadata
         // Not in Windows: types a test takes away, as on a system without them.
         public static readonly ISet<string> Absent = new HashSet<string>();
 
-        public static bool IsTypePresent(string typeName)
-        {
-            return !Absent.Contains(typeName) && AppDomain.CurrentDomain.GetAssemblies().Any(a => a.GetType(typeName) != null);
-        }
+        public static bool IsTypePresent(string typeName) => !Absent.Contains(typeName) && AppDomain.CurrentDomain.GetAssemblies().Any(a => a.GetType(typeName) != null);
     }
 }

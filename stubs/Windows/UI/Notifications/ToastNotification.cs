@@ -1,4 +1,4 @@
-// Stand-in for the Windows Runtime's toasts (not served here).
+// Windows Runtime stand-in (see README).
 using Windows.Data.Xml.Dom;
 using Windows.Foundation;
 
@@ -15,10 +15,7 @@ namespace Windows.UI.Notifications
 
         public XmlDocument Content { get; }
 
-        // Not in Windows: the user's click on the toast.
-        public void Activate()
-        {
-            Activated?.Invoke(this, null);
-        }
+        // Not in Windows: the user's click.
+        public void Activate() => Activated?.Invoke(this, null);
     }
 }

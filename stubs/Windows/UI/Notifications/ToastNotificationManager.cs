@@ -1,4 +1,4 @@
-// Stand-in for the Windows Runtime's toasts (not served here).
+// Windows Runtime stand-in (see README).
 using Windows.Data.Xml.Dom;
 
 namespace Windows.UI.Notifications
@@ -8,13 +8,10 @@ namespace Windows.UI.Notifications
         public static XmlDocument GetTemplateContent(ToastTemplateType type)
         {
             var template = new XmlDocument();
-            template.LoadXml("<toast><visual><binding template=\"" + type + "\"><image id=\"1\" src=\"\"/><text id=\"1\"></text><text id=\"2\"></text></binding></visual></toast>");
+            template.LoadXml($"<toast><visual><binding template='{type}'><image id='1' src=''/><text id='1'/><text id='2'/></binding></visual></toast>");
             return template;
         }
 
-        public static ToastNotifier CreateToastNotifier(string applicationId)
-        {
-            return new ToastNotifier(applicationId);
-        }
+        public static ToastNotifier CreateToastNotifier(string applicationId) => new ToastNotifier(applicationId);
     }
 }

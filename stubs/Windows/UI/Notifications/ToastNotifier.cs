@@ -1,4 +1,4 @@
-// Stand-in for the Windows Runtime's toasts (not served here): keeps what was shown.
+// Windows Runtime stand-in (see README): keeps each toast shown, with its app id, for a test or a try to read.
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 
@@ -6,7 +6,6 @@ namespace Windows.UI.Notifications
 {
     public sealed class ToastNotifier
     {
-        // Not in Windows: each toast shown, with the app id it was shown for.
         public static readonly ConcurrentQueue<KeyValuePair<string, ToastNotification>> Shown = new ConcurrentQueue<KeyValuePair<string, ToastNotification>>();
 
         private readonly string applicationId;
@@ -16,9 +15,6 @@ namespace Windows.UI.Notifications
             this.applicationId = applicationId;
         }
 
-        public void Show(ToastNotification notification)
-        {
-            Shown.Enqueue(new KeyValuePair<string, ToastNotification>(applicationId, notification));
-        }
+        public void Show(ToastNotification notification) => Shown.Enqueue(new KeyValuePair<string, ToastNotification>(applicationId, notification));
     }
 }

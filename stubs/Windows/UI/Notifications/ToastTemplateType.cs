@@ -1,4 +1,4 @@
-// Stand-in for the Windows Runtime's toasts (not served here).
+// Windows Runtime stand-in (see README).
 namespace Windows.UI.Notifications
 {
     public enum ToastTemplateType

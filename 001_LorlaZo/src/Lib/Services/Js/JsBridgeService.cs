@@ -21,44 +21,24 @@ namespace LorlaZo.Lib.Services.Js
             this.browser = browser;
         }
 
-        public void AddWordToDictionary(string word)
-        {
-            browser.AddWordToDictionary(word);
-        }
+        public void AddWordToDictionary(string word) => browser.AddWordToDictionary(word);
 
-        public void OpenMailto(string url)
-        {
-            Run(appConstants.OpenMailtoMethodName, url);
-        }
+        public void OpenMailto(string url) => Run(appConstants.OpenMailtoMethodName, url);
 
-        public void Open(string url)
-        {
-            Run(appConstants.OpenMethodName, url);
-        }
+        public void Open(string url) => Run(appConstants.OpenMethodName, url);
 
-        public void OpenDraft(string draftJson)
-        {
-            Run(appConstants.OpenDraftMethodName, draftJson);
-        }
+        public void OpenDraft(string draftJson) => Run(appConstants.OpenDraftMethodName, draftJson);
 
-        public void OpenSearch(string query)
-        {
-            Run(appConstants.OpenSearchMethodName, query);
-        }
+        public void OpenSearch(string query) => Run(appConstants.OpenSearchMethodName, query);
 
-        public void ComposerDidClose(string draftJson)
-        {
-            Run(appConstants.ComposerDidCloseMethodName, draftJson);
-        }
+        public void ComposerDidClose(string draftJson) => Run(appConstants.ComposerDidCloseMethodName, draftJson);
 
         private void Run(string format, string argument)
         {
-            if (!browser.IsBrowserInitialized)
+            if (browser.IsBrowserInitialized)
             {
-                return;
+                browser.EvaluateScriptAsync(string.Format(format, textHelpers.JsEscape(argument)));
             }
-
-            browser.EvaluateScriptAsync(string.Format(format, textHelpers.JsEscape(argument)));
         }
     }
 }

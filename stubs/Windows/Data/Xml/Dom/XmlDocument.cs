@@ -1,28 +1,23 @@
-// Stand-in for the Windows Runtime's XML DOM (not served here), done with System.Xml.
+// Windows Runtime stand-in (see README).
+using System.Linq;
+
 namespace Windows.Data.Xml.Dom
 {
     public class XmlDocument
     {
         private readonly System.Xml.XmlDocument document = new System.Xml.XmlDocument();
 
-        public void LoadXml(string xml)
-        {
-            document.LoadXml(xml);
-        }
+        public void LoadXml(string xml) => document.LoadXml(xml);
 
-        public string GetXml()
-        {
-            return document.OuterXml;
-        }
+        public string GetXml() => document.OuterXml;
 
         public XmlNodeList GetElementsByTagName(string tagName)
         {
-            return new XmlNodeList(document.GetElementsByTagName(tagName));
+            var nodes = new XmlNodeList();
+            nodes.AddRange(document.GetElementsByTagName(tagName).Cast<System.Xml.XmlNode>().Select(n => new XmlNode(n)));
+            return nodes;
         }
 
-        public IXmlNode CreateTextNode(string data)
-        {
-            return new XmlNode(document.CreateTextNode(data));
-        }
+        public IXmlNode CreateTextNode(string data) => new XmlNode(document.CreateTextNode(data));
     }
 }

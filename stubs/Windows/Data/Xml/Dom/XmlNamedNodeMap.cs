@@ -1,4 +1,4 @@
-// Stand-in for the Windows Runtime's XML DOM (not served here), done with System.Xml.
+// Windows Runtime stand-in (see README).
 using System.Xml;
 
 namespace Windows.Data.Xml.Dom
@@ -12,10 +12,6 @@ namespace Windows.Data.Xml.Dom
             this.attributes = attributes;
         }
 
-        public IXmlNode GetNamedItem(string name)
-        {
-            var attribute = attributes?[name];
-            return attribute == null ? null : new XmlNode(attribute);
-        }
+        public IXmlNode GetNamedItem(string name) => attributes?[name] == null ? null : new XmlNode(attributes[name]);
     }
 }

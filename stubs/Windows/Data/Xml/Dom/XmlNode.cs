@@ -1,4 +1,4 @@
-// Stand-in for the Windows Runtime's XML DOM (not served here), done with System.Xml.
+// Windows Runtime stand-in (see README), done with System.Xml.
 namespace Windows.Data.Xml.Dom
 {
     internal class XmlNode : IXmlNode

@@ -1,27 +1,10 @@
-// Stand-in for the Windows Runtime's XML DOM (not served here), done with System.Xml.
-using System.Collections;
+// Windows Runtime stand-in (see README).
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Windows.Data.Xml.Dom
 {
-    public class XmlNodeList : IReadOnlyList<IXmlNode>
+    public class XmlNodeList : List<IXmlNode>
     {
-        private readonly List<IXmlNode> nodes;
-
-        internal XmlNodeList(System.Xml.XmlNodeList nodes)
-        {
-            this.nodes = nodes.Cast<System.Xml.XmlNode>().Select(n => (IXmlNode)new XmlNode(n)).ToList();
-        }
-
-        public uint Length => (uint)nodes.Count;
-
-        public int Count => nodes.Count;
-
-        public IXmlNode this[int index] => nodes[index];
-
-        public IEnumerator<IXmlNode> GetEnumerator() => nodes.GetEnumerator();
-
-        IEnumerator IEnumerable.GetEnumerator() => nodes.GetEnumerator();
+        public uint Length => (uint)Count;
     }
 }

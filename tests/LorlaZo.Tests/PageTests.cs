@@ -1,0 +1,182 @@
+using CefSharp;
+using LorlaZo.Lib.Services;
+using LorlaZo.Properties;
+using LorlaZo.ViewModel;
+using Microsoft.Win32;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using Unity;
+using Windows.Foundation.Metadata;
+using Windows.UI.Notifications;
+using Xunit;
+
+namespace LorlaZo.Tests
+{
+    public class PageTests : IContextMenuParams, IMenuModel
+    {
+        private readonly Desktop desktop = new Desktop();
+
+        public int XCoord => 10;
+
+        public int YCoord => 20;
+
+        public string SelectionText => "it's";
+
+        public string MisspelledWord => "teh";
+
+        public List<string> DictionarySuggestions => new List<string> { "the" };
+
+        public ContextMenuEditState EditStateFlags => ContextMenuEditState.CanPaste;
+
+        public bool Clear() => true;
+
+        [Fact]
+        public void EditCommandsReachOnlyTheActiveViewAndWordsTheDictionary()
+        {
+            var inactive = desktop.Container.Resolve<IViewModelFactory>().Resolve<BrowserViewModel>();
+            desktop.ViewModel.IsActive = true;
+
+            desktop.Page.CopySelection();
+            desktop.Page.PasteText();
+            desktop.Page.ReplaceMisspelling("the");
+            desktop.Page.AddToDictionary(" ");
+            desktop.Page.AddToDictionary("teh");
+            desktop.Page.CopyText("");
+
+            Assert.Equal(new[] { "Copy", "Paste", "Replace the" }, desktop.Record.EditCommands);
+            Assert.Empty(BrowserRecord.Of(inactive.Browser).EditCommands);
+            Assert.Equal(new[] { "teh" }, desktop.Record.Words);
+            Assert.Equal(0, desktop.Wpf.MainThreadRuns);
+        }
+
+        [Fact]
+        public void ContextMenuGoesToThePage()
+        {
+            desktop.ViewModel.Browser.MenuHandler.OnBeforeContextMenu(null, null, null, this, this);
+
+            desktop.WaitForScript(desktop.Constants.OpenContextMenuMethodName, 10, 20, "true", "it\\'s", "[\"the\"]", "teh");
+        }
+
+        [Fact]
+        public void ExternalUrlsArePrintedOrComposed()
+        {
+            desktop.Page.OpenExternalUrl(LocalServer.Url + "/print/7");
+            desktop.Page.OpenExternalUrl("mailto:a@b.c");
+
+            Assert.Contains(BrowserRecord.All.Keys, b => b is CefSharp.OffScreen.ChromiumWebBrowser && b.Address == LocalServer.Url + "/print/7");
+            desktop.WaitForScript(desktop.Constants.OpenMailtoMethodName, "mailto:a@b.c");
+        }
+
+        [Fact]
+        public void SignInTakesValidUrlsAndSignOutReloadsTheDefault()
+        {
+            var settings = desktop.Container.Resolve<ISettingsService>();
+
+            desktop.Page.UserSignedIn("team.example.com");
+            Assert.Equal(LocalServer.Url, settings.BaseUrl);
+            desktop.Page.UserSignedIn("https://team.example.com");
+            Assert.Equal("https://team.example.com", settings.BaseUrl);
+            desktop.Page.UserSignedOut();
+
+            Assert.Equal(LocalServer.Url, desktop.ViewModel.Browser.Address);
+        }
+
+        [Fact]
+        public void DefaultMailClientCheckWaitsFiveSecondsAfterAReset()
+        {
+            var userChoice = @"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\mailto\UserChoice";
+            Registry.CurrentUser.CreateSubKey(userChoice).SetValue("ProgId", "Other.Mail");
+
+            Assert.False(desktop.Page.CheckDefaultEmailClient());
+            desktop.Page.RegisterDefaultEmailClient();
+
+            Assert.Null(Registry.CurrentUser.OpenSubKey(userChoice));
+            Assert.True(desktop.Page.CheckDefaultEmailClient());
+        }
+
+        [Fact]
+        public void NotificationShowsAToastThatOpensItsLinkWhereToastsAreSupported()
+        {
+            desktop.Page.ShowNotification(" New\u0001 mail ", " From Ann ", " lorlazo://inbox/2 ");
+            var toast = ToastNotifier.Shown.Last();
+            toast.Value.Activate();
+
+            Assert.Equal(desktop.Constants.NotificationAppId, toast.Key);
+            Assert.Contains($"src=\"file:///{desktop.Constants.NotificationImagePath}\" /><text id=\"1\">New mail</text><text id=\"2\">From Ann</text>", toast.Value.Content.GetXml());
+            desktop.WaitForScript(desktop.Constants.OpenMethodName, "lorlazo://inbox/2");
+            Assert.Equal(1, desktop.Wpf.Activations);
+
+            ApiInformation.Absent.Add("Windows.ApplicationModel.Background.ToastNotificationActionTrigger");
+            desktop.Page.ShowNotification("a", "b", "c");
+            ApiInformation.Absent.Clear();
+            Assert.Equal(toast.Value, ToastNotifier.Shown.Last().Value);
+        }
+
+        [Fact]
+        public void PreloadFetchesResourcesUnderValidRoutesOnly()
+        {
+            desktop.Page.PreloadResource("/bad.js", "/inbox/[");
+            desktop.Page.PreloadResource("/missing.js", "/inbox/.*");
+            desktop.Page.PreloadResource("/app.js", "/inbox/.*");
+
+            Desktop.WaitUntil(() => LocalServer.Instance.Requested.Contains("/missing.js"));
+            Desktop.WaitUntil(() => LocalServer.Instance.Requested.Contains("/app.js"));
+            Assert.DoesNotContain("/bad.js", LocalServer.Instance.Requested);
+        }
+
+        [Fact]
+        public void DraftsSearchAndComposerReachThePageWithTheExactText()
+        {
+            var text = "a'b\"c\\d\r\n</script>\u2028";
+            desktop.Page.OpenDraft("{}");
+            desktop.Page.ComposerWillClose("{}");
+            desktop.Page.OpenSearch(text);
+
+            Assert.Contains(string.Format(desktop.Constants.OpenDraftMethodName, "{}"), desktop.Record.Scripts);
+            Assert.Contains(string.Format(desktop.Constants.ComposerDidCloseMethodName, "{}"), desktop.Record.Scripts);
+            var search = Regex.Match(desktop.Record.Scripts.Last(), @"\('(.*)'\);$", RegexOptions.Singleline).Groups[1].Value;
+            Assert.Equal(text, Regex.Unescape(search));
+            Assert.DoesNotMatch(@"[^\\]'|[\r\n<\u2028]", search);
+            Assert.Equal("custom-download-location", desktop.Page.Features());
+        }
+
+        [Fact]
+        public void DownloadsAndPreviewsAreSavedAndEveryPageIsTold()
+        {
+            var other = new Desktop();
+            var url = LocalServer.Url + "/report.txt";
+            var saved = Path.Combine(desktop.Page.CurrentDownloadLocation(), "r.txt");
+            desktop.Wpf.FileToSave = "/tmp/picked/p.txt";
+            LocalServer.Instance.Files["/report.txt"] = Encoding.UTF8.GetBytes("report");
+
+            desktop.Page.DownloadFile(url, "r.txt", false);
+            desktop.Page.DownloadFile(url, "p.txt", true);
+            desktop.Page.PreviewFile(url, "v.txt");
+
+            other.WaitForScript(desktop.Constants.DownloadDidCompleteMethodName, url, saved, "download");
+            desktop.WaitForScript(desktop.Constants.DownloadDidCompleteMethodName, url, "/tmp/picked/p.txt", "download");
+            Desktop.WaitUntil(() => desktop.Record.Scripts.Any(s => s.Contains("Complete") && s.EndsWith("v.txt', 'preview');")));
+            Assert.Equal("report", File.ReadAllText(saved));
+            Assert.Equal("/tmp/picked", Settings.Default.LastSavePath);
+        }
+
+        [Fact]
+        public void FailedAndCancelledDownloadsAreReported()
+        {
+            var slow = LocalServer.Url + "/slow";
+
+            desktop.Page.DownloadFile(LocalServer.Url + "/none", "none", false);
+            desktop.Page.DownloadFile(slow, "slow", false);
+            Desktop.WaitUntil(() => desktop.Record.Scripts.Any(s => s.Contains("Progress('" + slow)));
+            desktop.Page.CancelDownload(slow);
+
+            desktop.WaitForScript(desktop.Constants.DownloadDidFailMethodName, LocalServer.Url + "/none", "download");
+            desktop.WaitForScript(desktop.Constants.DownloadDidFailMethodName, slow, "download");
+            Assert.False(File.Exists(Path.Combine(desktop.Page.CurrentDownloadLocation(), "slow")));
+        }
+    }
+}
