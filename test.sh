@@ -1,5 +1,4 @@
 #!/usr/bin/env bash
-# Builds everything, runs the tests under Mono in a virtual display with a fresh HOME; ends with "N passed, N failed".
 set -uo pipefail
 cd "$(dirname "$0")"
 dotnet build LorlaZo.slnx -nologo -v q || exit 1

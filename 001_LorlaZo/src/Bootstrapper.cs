@@ -10,7 +10,7 @@ using Unity.Lifetime;
 
 namespace LorlaZo
 {
-    // Builds the container with no WPF type, so it runs under Mono; the window's services are added by Program.
+    // Holds no WPF type, so it runs under Mono; Program adds the window's services.
     internal static class Bootstrapper
     {
         public static IUnityContainer Build()
@@ -32,7 +32,7 @@ namespace LorlaZo
             container.RegisterSingleton<IJsBindingFactory, JsBindingFactory>();
             container.RegisterSingleton<IViewModelFactory, ViewModelFactory>();
 
-            // One of each per browser: JsBindingFactory and BrowserViewModel resolve them with that browser.
+            // One per browser: resolved with the browser by JsBindingFactory and BrowserViewModel.
             container.RegisterType<IJsBinding, JsBinding>();
             container.RegisterType<IJsBridge, JsBridge>();
             container.RegisterType<IJsBridgeService, JsBridgeService>(new PerResolveLifetimeManager());

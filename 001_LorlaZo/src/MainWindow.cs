@@ -16,7 +16,7 @@ namespace LorlaZo
             Height = 800;
             Content = new WindowsFormsHost { Child = viewModel.Browser };
 
-            // Window.IsActive is copied one way into the view model, so only the active view's bridge acts.
+            // Only the active view's JsBridge acts.
             var binder = new ReadOnlyBinder();
             BindingOperations.SetBinding(binder, ReadOnlyBinder.SourceProperty, new Binding(nameof(IsActive)) { Source = this });
             BindingOperations.SetBinding(binder, ReadOnlyBinder.TargetProperty, new Binding(nameof(IsActive)) { Source = viewModel, Mode = BindingMode.OneWayToSource });

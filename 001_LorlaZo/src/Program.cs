@@ -5,7 +5,6 @@ using LorlaZo.Lib.UIServices;
 using LorlaZo.Properties;
 using LorlaZo.ViewModel;
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
@@ -31,8 +30,8 @@ namespace LorlaZo
             Exit(container);
         }
 
-        // A link on the command line (see RegistryService.RegisterSchemes) opens once the main page has loaded.
-        public static void OpenLinks(BrowserViewModel viewModel, IEnumerable<string> links)
+        // A link on the command line (see RegisterSchemes) opens once the main page has loaded.
+        public static void OpenLinks(BrowserViewModel viewModel, string[] links)
         {
             foreach (var link in links.Where(l => Uri.IsWellFormedUriString(l, UriKind.Absolute)))
             {
@@ -40,14 +39,7 @@ namespace LorlaZo
                 onLoaded = (s, e) =>
                 {
                     viewModel.Browser.FrameLoadEnd -= onLoaded;
-                    if (link.StartsWith("mailto:"))
-                    {
-                        viewModel.Binding.OpenExternalUrl(link);
-                    }
-                    else
-                    {
-                        viewModel.Binding.Open(link);
-                    }
+                    (link.StartsWith("mailto:") ? (Action<string>)viewModel.Binding.OpenExternalUrl : viewModel.Binding.Open)(link);
                 };
                 viewModel.Browser.FrameLoadEnd += onLoaded;
             }

@@ -1,4 +1,4 @@
-// CefSharp stand-in (see README). Not in CefSharp: what each browser was asked, for a test or a try to read.
+// CefSharp stand-in; not in CefSharp: what each browser was asked.
 using System;
 using System.Collections.Concurrent;
 using System.Threading.Tasks;

@@ -1,8 +1,7 @@
-// CefSharp stand-in (see README).
+// CefSharp stand-in.
 namespace CefSharp
 {
     public enum CefMenuCommand
     {
-        NotFound = -1
     }
 }

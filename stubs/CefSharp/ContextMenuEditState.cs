@@ -1,4 +1,4 @@
-// CefSharp stand-in (see README).
+// CefSharp stand-in.
 using System;
 
 namespace CefSharp
@@ -6,7 +6,6 @@ namespace CefSharp
     [Flags]
     public enum ContextMenuEditState
     {
-        None = 0,
         CanPaste = 1 << 4
     }
 }

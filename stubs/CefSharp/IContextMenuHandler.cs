@@ -1,4 +1,4 @@
-// CefSharp stand-in (see README).
+// CefSharp stand-in.
 namespace CefSharp
 {
     public interface IContextMenuHandler

@@ -1,9 +1,8 @@
-// CefSharp stand-in (see README).
+// CefSharp stand-in.
 using System;
 
 namespace CefSharp
 {
-    [AttributeUsage(AttributeTargets.Method | AttributeTargets.Property)]
     public class JavascriptIgnoreAttribute : Attribute
     {
     }

@@ -1,12 +1,11 @@
-// CefSharp stand-in (see README).
-using System;
+// CefSharp stand-in.
 using System.Threading.Tasks;
 
 namespace CefSharp
 {
     public static class WebBrowserExtensions
     {
-        public static Task EvaluateScriptAsync(this IWebBrowser browser, string script, TimeSpan? timeout = null)
+        public static Task EvaluateScriptAsync(this IWebBrowser browser, string script)
         {
             BrowserRecord.Of(browser).Scripts.Enqueue(script);
             return Task.FromResult(0);

@@ -1,28 +1,20 @@
-// Squirrel.Windows stand-in (see README).
+// Squirrel.Windows stand-in.
 using System;
-using System.Collections.Generic;
 
 namespace Squirrel
 {
     public static class SquirrelAwareApp
     {
-        // Squirrel starts the app with one of these arguments and a version; the app exits once handled.
+        // Squirrel starts the app with one of these arguments and a version; the app exits once it is handled.
         public static void HandleEvents(Action<Version> onInitialInstall = null, Action<Version> onAppUpdate = null, Action<Version> onAppUninstall = null)
         {
             var args = Environment.GetCommandLineArgs();
-            var handlers = new Dictionary<string, Action<Version>>
+            var index = args.Length == 3 ? Array.IndexOf(new[] { "--squirrel-install", "--squirrel-updated", "--squirrel-uninstall" }, args[1]) : -1;
+            if (index >= 0)
             {
-                ["--squirrel-install"] = onInitialInstall,
-                ["--squirrel-updated"] = onAppUpdate,
-                ["--squirrel-uninstall"] = onAppUninstall
-            };
-            if (args.Length < 3 || !handlers.TryGetValue(args[1], out var handler))
-            {
-                return;
+                new[] { onInitialInstall, onAppUpdate, onAppUninstall }[index]?.Invoke(new Version(args[2]));
+                Environment.Exit(0);
             }
-
-            handler?.Invoke(new Version(args[2]));
-            Environment.Exit(0);
         }
     }
 }

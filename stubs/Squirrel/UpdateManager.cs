@@ -1,4 +1,4 @@
-// Squirrel.Windows stand-in (see README).
+// Squirrel.Windows stand-in.
 using System;
 using System.IO;
 using System.Linq;
@@ -22,8 +22,7 @@ namespace Squirrel
 
         private static string ShortcutPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), Path.GetFileNameWithoutExtension(ExePath) + ".url");
 
-        // RELEASES has a line "SHA1 file size" a package; the newest full one above the running version goes to
-        // the packages folder beside the app's own (the app runs from root/app-x.y.z).
+        // RELEASES lines are "SHA1 file size"; the newest full package goes beside the app's folder, to packages.
         public async Task<string> UpdateApp()
         {
             var current = Assembly.GetEntryAssembly()?.GetName().Version ?? new Version(0, 0);
@@ -35,9 +34,7 @@ namespace Squirrel
                 .LastOrDefault()?.Groups[1].Value;
             if (newest != null)
             {
-                var packages = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "packages");
-                Directory.CreateDirectory(packages);
-                await Fetch(newest, Path.Combine(packages, newest));
+                await Fetch(newest, Path.Combine(Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "/../packages").FullName, newest));
             }
 
             return newest;
@@ -59,13 +56,8 @@ namespace Squirrel
         {
             using (var client = new WebClient())
             {
-                if (path == null)
-                {
-                    return await client.DownloadStringTaskAsync(urlOrPath + name);
-                }
-
-                await client.DownloadFileTaskAsync(urlOrPath + name, path);
-                return path;
+                await client.DownloadFileTaskAsync(urlOrPath + name, path = path ?? Path.GetTempFileName());
+                return File.ReadAllText(path);
             }
         }
     }

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace LorlaZo.Tests
 {
-    // The app as its start joins it, the window aside: the container, the main view model and its page.
+    // The app as Program joins it, but for the window.
     internal class Desktop
     {
         public Desktop(params string[] args)
@@ -27,7 +27,7 @@ namespace LorlaZo.Tests
             Page = (IJsBinding)Record.BoundObjects[Constants.JsBindingName];
             WaitUntil(() => ViewModel.Browser.IsBrowserInitialized);
 
-            // A WinForms control sets a context up; the page calls in on the browser's threads, which have none.
+            // Set by WinForms; the page calls in on the browser's threads, which have none.
             SynchronizationContext.SetSynchronizationContext(null);
         }
 

@@ -28,18 +28,16 @@ namespace LorlaZo.Tests
 
         public ConcurrentDictionary<string, byte[]> Files { get; } = new ConcurrentDictionary<string, byte[]>();
 
-        public ConcurrentQueue<string> Requested { get; } = new ConcurrentQueue<string>();
+        public ConcurrentBag<string> Requested { get; } = new ConcurrentBag<string>();
 
         private async Task Answer(string path, HttpListenerResponse response)
         {
-            Requested.Enqueue(path);
+            Requested.Add(path);
             Files.TryGetValue(path, out var data);
-            var slow = path == "/slow";
-            response.StatusCode = data != null || slow ? 200 : 404;
-            response.ContentLength64 = slow ? 1 << 20 : data?.Length ?? 0;
-            for (var i = 0; slow && i < 1 << 6; i++)
+            response.StatusCode = data != null || path == "/slow" ? 200 : 404;
+            for (var i = 0; data == null && i < 50 && response.StatusCode == 200; i++)
             {
-                await response.OutputStream.WriteAsync(new byte[1 << 14], 0, 1 << 14);
+                await response.OutputStream.WriteAsync(new byte[9999], 0, 9999);
                 await Task.Delay(200);
             }
 

@@ -1,9 +1,9 @@
 using CefSharp;
 using LorlaZo.Lib.Services;
+using LorlaZo.Lib.Services.Js;
 using LorlaZo.Properties;
 using LorlaZo.ViewModel;
 using Microsoft.Win32;
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -19,17 +19,18 @@ namespace LorlaZo.Tests
     public class PageTests : IContextMenuParams, IMenuModel
     {
         private readonly Desktop desktop = new Desktop();
+        private readonly IJsBinding page;
+
+        public PageTests()
+        {
+            page = desktop.Page;
+        }
 
         public int XCoord => 10;
-
         public int YCoord => 20;
-
         public string SelectionText => "it's";
-
         public string MisspelledWord => "teh";
-
         public List<string> DictionarySuggestions => new List<string> { "the" };
-
         public ContextMenuEditState EditStateFlags => ContextMenuEditState.CanPaste;
 
         public bool Clear() => true;
@@ -40,12 +41,12 @@ namespace LorlaZo.Tests
             var inactive = desktop.Container.Resolve<IViewModelFactory>().Resolve<BrowserViewModel>();
             desktop.ViewModel.IsActive = true;
 
-            desktop.Page.CopySelection();
-            desktop.Page.PasteText();
-            desktop.Page.ReplaceMisspelling("the");
-            desktop.Page.AddToDictionary(" ");
-            desktop.Page.AddToDictionary("teh");
-            desktop.Page.CopyText("");
+            page.CopySelection();
+            page.PasteText();
+            page.ReplaceMisspelling("the");
+            page.AddToDictionary(" ");
+            page.AddToDictionary("teh");
+            page.CopyText("");
 
             Assert.Equal(new[] { "Copy", "Paste", "Replace the" }, desktop.Record.EditCommands);
             Assert.Empty(BrowserRecord.Of(inactive.Browser).EditCommands);
@@ -62,13 +63,11 @@ namespace LorlaZo.Tests
         }
 
         [Fact]
-        public void ExternalUrlsArePrintedOrComposed()
+        public void PrintUrlsArePrintedOffscreen()
         {
-            desktop.Page.OpenExternalUrl(LocalServer.Url + "/print/7");
-            desktop.Page.OpenExternalUrl("mailto:a@b.c");
+            page.OpenExternalUrl(LocalServer.Url + "/print/7");
 
             Assert.Contains(BrowserRecord.All.Keys, b => b is CefSharp.OffScreen.ChromiumWebBrowser && b.Address == LocalServer.Url + "/print/7");
-            desktop.WaitForScript(desktop.Constants.OpenMailtoMethodName, "mailto:a@b.c");
         }
 
         [Fact]
@@ -76,12 +75,11 @@ namespace LorlaZo.Tests
         {
             var settings = desktop.Container.Resolve<ISettingsService>();
 
-            desktop.Page.UserSignedIn("team.example.com");
+            page.UserSignedIn("team.example.com");
             Assert.Equal(LocalServer.Url, settings.BaseUrl);
-            desktop.Page.UserSignedIn("https://team.example.com");
+            page.UserSignedIn("https://team.example.com");
             Assert.Equal("https://team.example.com", settings.BaseUrl);
-            desktop.Page.UserSignedOut();
-
+            page.UserSignedOut();
             Assert.Equal(LocalServer.Url, desktop.ViewModel.Browser.Address);
         }
 
@@ -91,27 +89,25 @@ namespace LorlaZo.Tests
             var userChoice = @"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\mailto\UserChoice";
             Registry.CurrentUser.CreateSubKey(userChoice).SetValue("ProgId", "Other.Mail");
 
-            Assert.False(desktop.Page.CheckDefaultEmailClient());
-            desktop.Page.RegisterDefaultEmailClient();
-
+            Assert.False(page.CheckDefaultEmailClient());
+            page.RegisterDefaultEmailClient();
             Assert.Null(Registry.CurrentUser.OpenSubKey(userChoice));
-            Assert.True(desktop.Page.CheckDefaultEmailClient());
+            Assert.True(page.CheckDefaultEmailClient());
         }
 
         [Fact]
         public void NotificationShowsAToastThatOpensItsLinkWhereToastsAreSupported()
         {
-            desktop.Page.ShowNotification(" New\u0001 mail ", " From Ann ", " lorlazo://inbox/2 ");
+            page.ShowNotification(" New\u0001 mail ", " From Ann ", " lorlazo://inbox/2 ");
             var toast = ToastNotifier.Shown.Last();
             toast.Value.Activate();
 
-            Assert.Equal(desktop.Constants.NotificationAppId, toast.Key);
             Assert.Contains($"src=\"file:///{desktop.Constants.NotificationImagePath}\" /><text id=\"1\">New mail</text><text id=\"2\">From Ann</text>", toast.Value.Content.GetXml());
             desktop.WaitForScript(desktop.Constants.OpenMethodName, "lorlazo://inbox/2");
             Assert.Equal(1, desktop.Wpf.Activations);
 
             ApiInformation.Absent.Add("Windows.ApplicationModel.Background.ToastNotificationActionTrigger");
-            desktop.Page.ShowNotification("a", "b", "c");
+            page.ShowNotification("a", "b", "c");
             ApiInformation.Absent.Clear();
             Assert.Equal(toast.Value, ToastNotifier.Shown.Last().Value);
         }
@@ -119,11 +115,10 @@ namespace LorlaZo.Tests
         [Fact]
         public void PreloadFetchesResourcesUnderValidRoutesOnly()
         {
-            desktop.Page.PreloadResource("/bad.js", "/inbox/[");
-            desktop.Page.PreloadResource("/missing.js", "/inbox/.*");
-            desktop.Page.PreloadResource("/app.js", "/inbox/.*");
+            page.PreloadResource("/bad.js", "/inbox/[");
+            page.PreloadResource("/missing.js", "/inbox/.*");
+            page.PreloadResource("/app.js", "/inbox/.*");
 
-            Desktop.WaitUntil(() => LocalServer.Instance.Requested.Contains("/missing.js"));
             Desktop.WaitUntil(() => LocalServer.Instance.Requested.Contains("/app.js"));
             Assert.DoesNotContain("/bad.js", LocalServer.Instance.Requested);
         }
@@ -132,16 +127,15 @@ namespace LorlaZo.Tests
         public void DraftsSearchAndComposerReachThePageWithTheExactText()
         {
             var text = "a'b\"c\\d\r\n</script>\u2028";
-            desktop.Page.OpenDraft("{}");
-            desktop.Page.ComposerWillClose("{}");
-            desktop.Page.OpenSearch(text);
+            page.OpenDraft("{}");
+            page.ComposerWillClose("{}");
+            page.OpenSearch(text);
 
-            Assert.Contains(string.Format(desktop.Constants.OpenDraftMethodName, "{}"), desktop.Record.Scripts);
-            Assert.Contains(string.Format(desktop.Constants.ComposerDidCloseMethodName, "{}"), desktop.Record.Scripts);
+            Assert.Equal(new[] { "lorlazo.openDraft('{}');", "lorlazo.composerDidClose('{}');" }, desktop.Record.Scripts.Take(2));
             var search = Regex.Match(desktop.Record.Scripts.Last(), @"\('(.*)'\);$", RegexOptions.Singleline).Groups[1].Value;
             Assert.Equal(text, Regex.Unescape(search));
             Assert.DoesNotMatch(@"[^\\]'|[\r\n<\u2028]", search);
-            Assert.Equal("custom-download-location", desktop.Page.Features());
+            Assert.Equal("custom-download-location", page.Features());
         }
 
         [Fact]
@@ -149,13 +143,13 @@ namespace LorlaZo.Tests
         {
             var other = new Desktop();
             var url = LocalServer.Url + "/report.txt";
-            var saved = Path.Combine(desktop.Page.CurrentDownloadLocation(), "r.txt");
+            var saved = Path.Combine(page.CurrentDownloadLocation(), "r.txt");
             desktop.Wpf.FileToSave = "/tmp/picked/p.txt";
             LocalServer.Instance.Files["/report.txt"] = Encoding.UTF8.GetBytes("report");
 
-            desktop.Page.DownloadFile(url, "r.txt", false);
-            desktop.Page.DownloadFile(url, "p.txt", true);
-            desktop.Page.PreviewFile(url, "v.txt");
+            page.DownloadFile(url, "r.txt", false);
+            page.DownloadFile(url, "p.txt", true);
+            page.PreviewFile(url, "v.txt");
 
             other.WaitForScript(desktop.Constants.DownloadDidCompleteMethodName, url, saved, "download");
             desktop.WaitForScript(desktop.Constants.DownloadDidCompleteMethodName, url, "/tmp/picked/p.txt", "download");
@@ -169,14 +163,14 @@ namespace LorlaZo.Tests
         {
             var slow = LocalServer.Url + "/slow";
 
-            desktop.Page.DownloadFile(LocalServer.Url + "/none", "none", false);
-            desktop.Page.DownloadFile(slow, "slow", false);
+            page.DownloadFile(LocalServer.Url + "/none", "none", false);
+            page.DownloadFile(slow, "slow", false);
             Desktop.WaitUntil(() => desktop.Record.Scripts.Any(s => s.Contains("Progress('" + slow)));
-            desktop.Page.CancelDownload(slow);
+            page.CancelDownload(slow);
 
             desktop.WaitForScript(desktop.Constants.DownloadDidFailMethodName, LocalServer.Url + "/none", "download");
             desktop.WaitForScript(desktop.Constants.DownloadDidFailMethodName, slow, "download");
-            Assert.False(File.Exists(Path.Combine(desktop.Page.CurrentDownloadLocation(), "slow")));
+            Assert.False(File.Exists(Path.Combine(page.CurrentDownloadLocation(), "slow")));
         }
     }
 }

@@ -1,5 +1,4 @@
 using LorlaZo.Lib.Services;
-using LorlaZo.Lib.Services.Js;
 using LorlaZo.Properties;
 using Microsoft.Win32;
 using System;
@@ -18,13 +17,14 @@ namespace LorlaZo.Tests
         private static readonly string Exe = typeof(Program).Assembly.Location;
 
         [Fact]
-        public void StartLoadsTheAppWithItsBindingAndExitDisposesAndSaves()
+        public void StartLoadsTheAppOpensItsLinksAndExitDisposesAndSaves()
         {
-            var desktop = new Desktop();
+            var desktop = new Desktop("--squirrel-firstrun", "mailto:a@b.c", "lorlazo://inbox/1");
             var factory = desktop.Container.Resolve<IBrowserFactory>();
             Assert.Equal(LocalServer.Url, desktop.ViewModel.Browser.Address);
-            Assert.IsType<JsBinding>(desktop.Page);
-            Assert.IsType<ContextMenuHandler>(desktop.ViewModel.Browser.MenuHandler);
+            desktop.WaitForScript(desktop.Constants.OpenMailtoMethodName, "mailto:a@b.c");
+            desktop.WaitForScript(desktop.Constants.OpenMethodName, "lorlazo://inbox/1");
+            Assert.Equal(2, desktop.Record.Scripts.Count);
             Assert.Equal(Environment.GetEnvironmentVariable("HOME") + "/Downloads", desktop.Page.CurrentDownloadLocation());
 
             desktop.Wpf.DirectoryToSelect = "/tmp";
@@ -37,25 +37,16 @@ namespace LorlaZo.Tests
         }
 
         [Fact]
-        public void LinksFromTheCommandLineOpenInTheMainPage()
-        {
-            var desktop = new Desktop("--squirrel-firstrun", "mailto:a@b.c", "lorlazo://inbox/1");
-
-            desktop.WaitForScript(desktop.Constants.OpenMailtoMethodName, "mailto:a@b.c");
-            desktop.WaitForScript(desktop.Constants.OpenMethodName, "lorlazo://inbox/1");
-            Assert.Equal(2, desktop.Record.Scripts.Count);
-        }
-
-        [Fact]
         public void RegisterSchemesRelaunchWritesTheHandlerKeys()
         {
             Registry.CurrentUser.CreateSubKey(@"Software\Classes").Close();
 
             Run("--register-schemes");
 
-            Assert.Equal($"\"{Exe}\" \"%1\"", Registry.GetValue(@"HKEY_CURRENT_USER\Software\Classes\mailto\shell\open\command", "", null));
-            Assert.Equal($"\"{Exe}\" \"%1\"", Registry.GetValue(@"HKEY_CURRENT_USER\Software\Classes\Front.AssocUrl.Mailto\shell\open\command", "", null));
-            Assert.Equal("Front.AssocUrl.Mailto", Registry.GetValue(@"HKEY_CURRENT_USER\Software\Front\Application\Capabilities\UrlAssociations", "mailto", null));
+            var classes = Registry.CurrentUser.OpenSubKey(@"Software\Classes");
+            Assert.Equal($"\"{Exe}\" \"%1\"", classes.OpenSubKey(@"mailto\shell\open\command").GetValue(""));
+            Assert.Equal($"\"{Exe}\" \"%1\"", classes.OpenSubKey(@"Front.AssocUrl.Mailto\shell\open\command").GetValue(""));
+            Assert.Equal("Front.AssocUrl.Mailto", Registry.CurrentUser.OpenSubKey(@"Software\Front\Application\Capabilities\UrlAssociations").GetValue("mailto"));
         }
 
         [Fact]

@@ -3,7 +3,7 @@ using System;
 
 namespace LorlaZo.Tests
 {
-    // The window's services are WPF, which doesn't run under Mono: this plays the user at the window.
+    // WPF doesn't run under Mono: this plays the user at the window.
     internal class WpfServices : IWindowService, IDispatcherService, ITaskBarOverlayService
     {
         public int Activations { get; private set; }

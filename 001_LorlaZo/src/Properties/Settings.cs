@@ -6,24 +6,21 @@ namespace LorlaZo.Properties
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
 
-        [UserScopedSetting]
-        [DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("")]
         public string DownloadsPath
         {
             get { return (string)this[nameof(DownloadsPath)]; }
             set { this[nameof(DownloadsPath)] = value; }
         }
 
-        [UserScopedSetting]
-        [DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("")]
         public string LastSavePath
         {
             get { return (string)this[nameof(LastSavePath)]; }
             set { this[nameof(LastSavePath)] = value; }
         }
 
-        [UserScopedSetting]
-        [DefaultSettingValue("")]
+        [UserScopedSetting, DefaultSettingValue("")]
         public string BaseUrl
         {
             get { return (string)this[nameof(BaseUrl)]; }

@@ -1,7 +1,6 @@
 using CefSharp;
 using CefSharp.WinForms;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Messaging;
 using LorlaZo.Lib.Infrastructure;
 using LorlaZo.Lib.Messages;
 using LorlaZo.Lib.Services;
@@ -23,14 +22,12 @@ namespace LorlaZo.ViewModel
             IJsBindingFactory jsBindingFactory,
             ISettingsService settingsService,
             IAppConstants appConstants,
-            IMessenger messenger,
             IUnityContainer container)
         {
             Ensure.Argument.IsNotNull(browserFactory, nameof(browserFactory));
             Ensure.Argument.IsNotNull(jsBindingFactory, nameof(jsBindingFactory));
             Ensure.Argument.IsNotNull(settingsService, nameof(settingsService));
             Ensure.Argument.IsNotNull(appConstants, nameof(appConstants));
-            Ensure.Argument.IsNotNull(messenger, nameof(messenger));
             Ensure.Argument.IsNotNull(container, nameof(container));
 
             this.settingsService = settingsService;
@@ -42,7 +39,7 @@ namespace LorlaZo.ViewModel
                 new DependencyOverride<IBrowserViewModel>(this));
             Browser.MenuHandler = new ContextMenuHandler(jsBridge);
             Browser.Load(settingsService.BaseUrl);
-            messenger.Register<UserSignedOutMessage>(this, OnUserSignedOut);
+            MessengerInstance.Register<UserSignedOutMessage>(this, OnUserSignedOut);
         }
 
         public ChromiumWebBrowser Browser { get; }

@@ -1,4 +1,4 @@
-// CefSharp stand-in (see README): the offscreen browser is the WinForms stand-in, never shown.
+// CefSharp stand-in: the offscreen browser is the WinForms one, never shown.
 namespace CefSharp.OffScreen
 {
     public class ChromiumWebBrowser : WinForms.ChromiumWebBrowser

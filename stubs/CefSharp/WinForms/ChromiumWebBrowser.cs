@@ -1,4 +1,4 @@
-// CefSharp stand-in (see README).
+// CefSharp stand-in.
 using System;
 using System.Windows.Forms;
 

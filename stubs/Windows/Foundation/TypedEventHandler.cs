@@ -1,4 +1,4 @@
-// Windows Runtime stand-in (see README).
+// Windows Runtime stand-in.
 namespace Windows.Foundation
 {
     public delegate void TypedEventHandler<TSender, TResult>(TSender sender, TResult args);

@@ -5,24 +5,13 @@ namespace LorlaZo.Lib.Helpers
 {
     internal class TextHelpers : ITextHelpers
     {
-        // Escapes text for a quoted JavaScript string literal; "<" is escaped so "</script>" never appears.
+        // For a quoted JavaScript string; "<" is escaped so "</script>" never appears.
         public string JsEscape(string text)
         {
             var builder = new StringBuilder();
             foreach (var c in text ?? string.Empty)
             {
-                if (c == '\\' || c == '\'' || c == '"')
-                {
-                    builder.Append('\\').Append(c);
-                }
-                else if (c < ' ' || c == '<' || c == '\u2028' || c == '\u2029')
-                {
-                    builder.AppendFormat("\\u{0:x4}", (int)c);
-                }
-                else
-                {
-                    builder.Append(c);
-                }
+                builder.Append(c < ' ' || c == '<' || c == '\u2028' || c == '\u2029' ? $"\\u{(int)c:x4}" : "\\'\"".IndexOf(c) >= 0 ? "\\" + c : c.ToString());
             }
 
             return builder.ToString();

@@ -22,22 +22,22 @@ namespace LorlaZo.Lib.Infrastructure
 
         public string NotificationImagePath => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "notification.png");
 
-        public string OpenContextMenuMethodName => "window.lorlazo.openContextMenu({0}, {1}, {2}, '{3}', {4}, '{5}');";
+        public string OpenContextMenuMethodName => "lorlazo.openContextMenu({0}, {1}, {2}, '{3}', {4}, '{5}');";
 
-        public string DownloadDidFailMethodName => "window.lorlazo.downloadDidFail('{0}', '{1}');";
+        public string DownloadDidFailMethodName => "lorlazo.downloadDidFail('{0}', '{1}');";
 
-        public string DownloadDidProgressMethodName => "window.lorlazo.downloadDidProgress('{0}', {1}, '{2}');";
+        public string DownloadDidProgressMethodName => "lorlazo.downloadDidProgress('{0}', {1}, '{2}');";
 
-        public string DownloadDidCompleteMethodName => "window.lorlazo.downloadDidComplete('{0}', '{1}', '{2}');";
+        public string DownloadDidCompleteMethodName => "lorlazo.downloadDidComplete('{0}', '{1}', '{2}');";
 
-        public string OpenMailtoMethodName => "window.lorlazo.openMailto('{0}');";
+        public string OpenMailtoMethodName => "lorlazo.openMailto('{0}');";
 
-        public string OpenMethodName => "window.lorlazo.open('{0}');";
+        public string OpenMethodName => "lorlazo.open('{0}');";
 
-        public string OpenDraftMethodName => "window.lorlazo.openDraft('{0}');";
+        public string OpenDraftMethodName => "lorlazo.openDraft('{0}');";
 
-        public string OpenSearchMethodName => "window.lorlazo.openSearch('{0}');";
+        public string OpenSearchMethodName => "lorlazo.openSearch('{0}');";
 
-        public string ComposerDidCloseMethodName => "window.lorlazo.composerDidClose('{0}');";
+        public string ComposerDidCloseMethodName => "lorlazo.composerDidClose('{0}');";
     }
 }

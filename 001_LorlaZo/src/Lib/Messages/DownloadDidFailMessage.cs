@@ -2,14 +2,8 @@ namespace LorlaZo.Lib.Messages
 {
     public class DownloadDidFailMessage
     {
-        public DownloadDidFailMessage(string url, string type)
-        {
-            Url = url;
-            Type = type;
-        }
+        public string Url { get; set; }
 
-        public string Url { get; }
-
-        public string Type { get; }
+        public string Type { get; set; }
     }
 }

@@ -15,13 +15,9 @@ namespace LorlaZo.Lib.Services
         private readonly IWindowService windowService;
         private readonly IExternalProcessService externalProcessService;
         private readonly IMessenger messenger;
-        private readonly ConcurrentDictionary<string, WebClient> downloads;
+        private readonly ConcurrentDictionary<string, WebClient> downloads = new ConcurrentDictionary<string, WebClient>();
 
-        public DownloadsService(
-            ISettingsService settingsService,
-            IWindowService windowService,
-            IExternalProcessService externalProcessService,
-            IMessenger messenger)
+        public DownloadsService(ISettingsService settingsService, IWindowService windowService, IExternalProcessService externalProcessService, IMessenger messenger)
         {
             Ensure.Argument.IsNotNull(settingsService, nameof(settingsService));
             Ensure.Argument.IsNotNull(windowService, nameof(windowService));
@@ -32,14 +28,11 @@ namespace LorlaZo.Lib.Services
             this.windowService = windowService;
             this.externalProcessService = externalProcessService;
             this.messenger = messenger;
-            downloads = new ConcurrentDictionary<string, WebClient>();
         }
 
         public void DownloadFile(string url, string name, bool promptForPath)
         {
-            var path = promptForPath
-                ? windowService.SelectSaveFileOnMain(settingsService.LastSavePath, name)
-                : Path.Combine(settingsService.DownloadsPath, name);
+            var path = promptForPath ? windowService.SelectSaveFileOnMain(settingsService.LastSavePath, name) : Path.Combine(settingsService.DownloadsPath, name);
             if (string.IsNullOrWhiteSpace(path))
             {
                 return;
@@ -67,12 +60,11 @@ namespace LorlaZo.Lib.Services
             }
         }
 
-        // Progress, failure and completion go to every page as messages; the type tells a download from a preview.
         private void Download(string url, string path, string type, Action onCompleted)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             var client = downloads[url] = new WebClient();
-            client.DownloadProgressChanged += (s, e) => messenger.Send(new DownloadDidProgressMessage(url, e.ProgressPercentage, type));
+            client.DownloadProgressChanged += (s, e) => messenger.Send(new DownloadDidProgressMessage { Url = url, PercentProgress = e.ProgressPercentage, Type = type });
             client.DownloadFileCompleted += (s, e) =>
             {
                 downloads.TryRemove(url, out _);
@@ -80,11 +72,11 @@ namespace LorlaZo.Lib.Services
                 if (e.Cancelled || e.Error != null)
                 {
                     File.Delete(path);
-                    messenger.Send(new DownloadDidFailMessage(url, type));
+                    messenger.Send(new DownloadDidFailMessage { Url = url, Type = type });
                     return;
                 }
 
-                messenger.Send(new DownloadDidCompleteMessage(url, path, type));
+                messenger.Send(new DownloadDidCompleteMessage { Url = url, Filename = path, Type = type });
                 onCompleted?.Invoke();
             };
             client.DownloadFileAsync(new Uri(url), path);

@@ -8,7 +8,7 @@ namespace LorlaZo.Lib.Services
 
         public void OpenFile(string filename) => Open(filename);
 
-        // The system's default handler opens it; a missing handler is no concern of the page's.
+        // A missing system handler is no concern of the page's.
         private static void Open(string target)
         {
             try

@@ -31,16 +31,11 @@ namespace LorlaZo.Lib.Services
 
         public void ShowNotification(string title, string description, string link)
         {
-            nativeNotificationsService.ShowNotification(
-                appConstants.NotificationAppId,
-                title,
-                description,
-                appConstants.NotificationImagePath,
-                () =>
-                {
-                    jsBridgeService.Open(link);
-                    windowService.ActivateMainWindow();
-                });
+            nativeNotificationsService.ShowNotification(appConstants.NotificationAppId, title, description, appConstants.NotificationImagePath, () =>
+            {
+                jsBridgeService.Open(link);
+                windowService.ActivateMainWindow();
+            });
         }
     }
 }

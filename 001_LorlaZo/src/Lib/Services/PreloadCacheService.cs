@@ -9,27 +9,16 @@ namespace LorlaZo.Lib.Services
 {
     internal class PreloadCacheService : IPreloadCacheService
     {
-        private readonly ConcurrentDictionary<string, byte[]> resources;
-
-        public PreloadCacheService()
-        {
-            resources = new ConcurrentDictionary<string, byte[]>();
-        }
+        private readonly ConcurrentDictionary<string, byte[]> resources = new ConcurrentDictionary<string, byte[]>();
 
         public async Task AddAndPreloadResourceAsync(Regex route, Uri resource)
         {
             Ensure.Argument.IsNotNull(route, nameof(route));
             Ensure.Argument.IsNotNull(resource, nameof(resource));
 
-            try
+            using (var client = new WebClient())
             {
-                using (var client = new WebClient())
-                {
-                    resources[route.ToString()] = await client.DownloadDataTaskAsync(resource);
-                }
-            }
-            catch (WebException)
-            {
+                resources[route.ToString()] = await client.DownloadDataTaskAsync(resource);
             }
         }
     }

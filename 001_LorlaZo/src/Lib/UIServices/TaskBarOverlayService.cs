@@ -9,8 +9,6 @@ namespace LorlaZo.Lib.UIServices
 {
     internal class TaskBarOverlayService : ITaskBarOverlayService
     {
-        private const int Size = 20;
-
         private readonly IDispatcherService dispatcherService;
 
         public TaskBarOverlayService(IDispatcherService dispatcherService)
@@ -33,14 +31,14 @@ namespace LorlaZo.Lib.UIServices
         private static ImageSource DrawBadge(string badgeCount)
         {
             var visual = new DrawingVisual();
+            var text = new FormattedText(badgeCount, CultureInfo.CurrentUICulture, FlowDirection.LeftToRight, new Typeface("Segoe UI"), 11, Brushes.White, 1.0);
             using (var context = visual.RenderOpen())
             {
-                var text = new FormattedText(badgeCount, CultureInfo.CurrentUICulture, FlowDirection.LeftToRight, new Typeface("Segoe UI"), 11, Brushes.White, 1.0);
-                context.DrawEllipse(Brushes.Red, null, new Point(Size / 2, Size / 2), Size / 2, Size / 2);
-                context.DrawText(text, new Point((Size - text.Width) / 2, (Size - text.Height) / 2));
+                context.DrawEllipse(Brushes.Red, null, new Point(10, 10), 10, 10);
+                context.DrawText(text, new Point(10 - text.Width / 2, 10 - text.Height / 2));
             }
 
-            var bitmap = new RenderTargetBitmap(Size, Size, 96, 96, PixelFormats.Pbgra32);
+            var bitmap = new RenderTargetBitmap(20, 20, 96, 96, PixelFormats.Pbgra32);
             bitmap.Render(visual);
             return bitmap;
         }

@@ -20,7 +20,11 @@ namespace LorlaZo.Lib.UIServices
             dispatcherService.RunOnMainThead(() =>
             {
                 var window = System.Windows.Application.Current.MainWindow;
-                window.WindowState = window.WindowState == WindowState.Minimized ? WindowState.Normal : window.WindowState;
+                if (window.WindowState == WindowState.Minimized)
+                {
+                    window.WindowState = WindowState.Normal;
+                }
+
                 window.Activate();
             });
         }

@@ -1,4 +1,4 @@
-// Windows Runtime stand-in (see README).
+// Windows Runtime stand-in.
 namespace Windows.ApplicationModel.Background
 {
     public sealed class ToastNotificationActionTrigger

@@ -1,4 +1,4 @@
-// Windows Runtime stand-in (see README): a type is present when this process has loaded it.
+// Windows Runtime stand-in: a type is present when this process has loaded it.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Windows Runtime stand-in (see README).
+// Windows Runtime stand-in.
 using Windows.Data.Xml.Dom;
 using Windows.Foundation;
 

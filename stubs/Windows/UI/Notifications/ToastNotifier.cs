@@ -1,4 +1,4 @@
-// Windows Runtime stand-in (see README): keeps each toast shown, with its app id, for a test or a try to read.
+// Windows Runtime stand-in; Shown is not in Windows.
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 

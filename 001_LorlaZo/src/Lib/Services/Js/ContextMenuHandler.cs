@@ -3,7 +3,6 @@ using LorlaZo.Lib.Infrastructure;
 
 namespace LorlaZo.Lib.Services.Js
 {
-    // Replaces the native menu with the page's own.
     internal class ContextMenuHandler : IContextMenuHandler
     {
         private readonly IJsBridge jsBridge;
@@ -27,18 +26,12 @@ namespace LorlaZo.Lib.Services.Js
                 parameters.MisspelledWord);
         }
 
-        public bool OnContextMenuCommand(IWebBrowser browserControl, IBrowser browser, IFrame frame, IContextMenuParams parameters, CefMenuCommand commandId, CefEventFlags eventFlags)
-        {
-            return false;
-        }
+        public bool OnContextMenuCommand(IWebBrowser browserControl, IBrowser browser, IFrame frame, IContextMenuParams parameters, CefMenuCommand commandId, CefEventFlags eventFlags) => false;
 
         public void OnContextMenuDismissed(IWebBrowser browserControl, IBrowser browser, IFrame frame)
         {
         }
 
-        public bool RunContextMenu(IWebBrowser browserControl, IBrowser browser, IFrame frame, IContextMenuParams parameters, IMenuModel model, IRunContextMenuCallback callback)
-        {
-            return false;
-        }
+        public bool RunContextMenu(IWebBrowser browserControl, IBrowser browser, IFrame frame, IContextMenuParams parameters, IMenuModel model, IRunContextMenuCallback callback) => false;
     }
 }

@@ -1,4 +1,4 @@
-// Windows Runtime stand-in (see README), done with System.Xml.
+// Windows Runtime stand-in, done with System.Xml.
 namespace Windows.Data.Xml.Dom
 {
     internal class XmlNode : IXmlNode
