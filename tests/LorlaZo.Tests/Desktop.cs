@@ -12,7 +12,6 @@ using Xunit;
 
 namespace LorlaZo.Tests
 {
-    // The app as Program joins it, but for the window.
     internal class Desktop
     {
         public Desktop(params string[] args)

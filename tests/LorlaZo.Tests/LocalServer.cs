@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 
 namespace LorlaZo.Tests
 {
-    // Serves Files at the AppUrl of App.config; "/slow" trickles long enough to be cancelled.
+    // At the AppUrl of App.config.
     internal class LocalServer
     {
         public const string Url = "http://127.0.0.1:47311";

@@ -100,16 +100,16 @@ namespace LorlaZo.Tests
         {
             page.ShowNotification(" New\u0001 mail ", " From Ann ", " lorlazo://inbox/2 ");
             var toast = ToastNotifier.Shown.Last();
-            toast.Value.Activate();
+            toast.Item2.Activate();
 
-            Assert.Contains($"src=\"file:///{desktop.Constants.NotificationImagePath}\" /><text id=\"1\">New mail</text><text id=\"2\">From Ann</text>", toast.Value.Content.GetXml());
+            Assert.Contains($"src=\"file:///{desktop.Constants.NotificationImagePath}\" /><text id=\"1\">New mail</text><text id=\"2\">From Ann</text>", toast.Item2.Content.GetXml());
             desktop.WaitForScript(desktop.Constants.OpenMethodName, "lorlazo://inbox/2");
             Assert.Equal(1, desktop.Wpf.Activations);
 
             ApiInformation.Absent.Add("Windows.ApplicationModel.Background.ToastNotificationActionTrigger");
             page.ShowNotification("a", "b", "c");
             ApiInformation.Absent.Clear();
-            Assert.Equal(toast.Value, ToastNotifier.Shown.Last().Value);
+            Assert.Equal(toast, ToastNotifier.Shown.Last());
         }
 
         [Fact]

@@ -3,7 +3,7 @@ using System;
 
 namespace LorlaZo.Tests
 {
-    // WPF doesn't run under Mono: this plays the user at the window.
+    // Plays the user at the WPF window.
     internal class WpfServices : IWindowService, IDispatcherService, ITaskBarOverlayService
     {
         public int Activations { get; private set; }

@@ -8,7 +8,6 @@ namespace LorlaZo.Lib.Services
 
         public void OpenFile(string filename) => Open(filename);
 
-        // A missing system handler is no concern of the page's.
         private static void Open(string target)
         {
             try

@@ -31,11 +31,10 @@ namespace LorlaZo.Lib.UIServices
         private static ImageSource DrawBadge(string badgeCount)
         {
             var visual = new DrawingVisual();
-            var text = new FormattedText(badgeCount, CultureInfo.CurrentUICulture, FlowDirection.LeftToRight, new Typeface("Segoe UI"), 11, Brushes.White, 1.0);
             using (var context = visual.RenderOpen())
             {
                 context.DrawEllipse(Brushes.Red, null, new Point(10, 10), 10, 10);
-                context.DrawText(text, new Point(10 - text.Width / 2, 10 - text.Height / 2));
+                context.DrawText(new FormattedText(badgeCount, CultureInfo.CurrentUICulture, FlowDirection.LeftToRight, new Typeface("Segoe UI"), 11, Brushes.White, 1.0), new Point(3, 3));
             }
 
             var bitmap = new RenderTargetBitmap(20, 20, 96, 96, PixelFormats.Pbgra32);

@@ -1,12 +1,12 @@
 // Windows Runtime stand-in; Shown is not in Windows.
 using System.Collections.Concurrent;
-using System.Collections.Generic;
+using System;
 
 namespace Windows.UI.Notifications
 {
     public sealed class ToastNotifier
     {
-        public static readonly ConcurrentQueue<KeyValuePair<string, ToastNotification>> Shown = new ConcurrentQueue<KeyValuePair<string, ToastNotification>>();
+        public static readonly ConcurrentQueue<Tuple<string, ToastNotification>> Shown = new ConcurrentQueue<Tuple<string, ToastNotification>>();
 
         private readonly string applicationId;
 
@@ -15,6 +15,6 @@ namespace Windows.UI.Notifications
             this.applicationId = applicationId;
         }
 
-        public void Show(ToastNotification notification) => Shown.Enqueue(new KeyValuePair<string, ToastNotification>(applicationId, notification));
+        public void Show(ToastNotification notification) => Shown.Enqueue(Tuple.Create(applicationId, notification));
     }
 }
