@@ -19,6 +19,8 @@ namespace CefSharp
 
         public ConcurrentDictionary<string, object> BoundObjects { get; } = new ConcurrentDictionary<string, object>();
 
+        public string Html { get; set; }
+
         public static BrowserRecord Of(IWebBrowser browser) => All.GetOrAdd(browser, b => new BrowserRecord());
 
         // Runs what a call causes shortly after that call has returned, in the order asked.

@@ -19,6 +19,10 @@ namespace CefSharp
 
         public static void AddWordToDictionary(this IWebBrowser browser, string word) => BrowserRecord.Of(browser).Words.Enqueue(word);
 
-        public static void LoadHtml(this IWebBrowser browser, string html, string url) => browser.Load(url);
+        public static void LoadHtml(this IWebBrowser browser, string html, string url)
+        {
+            BrowserRecord.Of(browser).Html = html;
+            browser.Load(url);
+        }
     }
 }
