@@ -26,8 +26,7 @@ namespace Squirrel
         public async Task<string> UpdateApp()
         {
             var current = Assembly.GetEntryAssembly()?.GetName().Version ?? new Version(0, 0);
-            var newest = (await Fetch("RELEASES"))
-                .Split('\n')
+            var newest = File.ReadAllLines(await Fetch("RELEASES", Path.GetTempFileName()))
                 .Select(line => Regex.Match(line, @"\S+ (\S+-(\d+(\.\d+)+)-full\.nupkg) "))
                 .Where(match => match.Success && new Version(match.Groups[2].Value) > current)
                 .OrderBy(match => new Version(match.Groups[2].Value))
@@ -52,12 +51,12 @@ namespace Squirrel
         {
         }
 
-        private async Task<string> Fetch(string name, string path = null)
+        private async Task<string> Fetch(string name, string path)
         {
             using (var client = new WebClient())
             {
-                await client.DownloadFileTaskAsync(urlOrPath + name, path = path ?? Path.GetTempFileName());
-                return File.ReadAllText(path);
+                await client.DownloadFileTaskAsync(urlOrPath + name, path);
+                return path;
             }
         }
     }
