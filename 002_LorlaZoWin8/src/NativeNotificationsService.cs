@@ -51,6 +51,6 @@ namespace LorlaZo.Win8
         /// Keeps only characters XmlConvert accepts, so a lone surrogate or control character is
         /// dropped, not rejected.
         /// </summary>
-        string RemoveInvalidXmlCharacters(string src) => new string(src.Where(XmlConvert.IsXmlChar).ToArray());
+        string RemoveInvalidXmlCharacters(string src) => new string(src.Where((c, i) => XmlConvert.IsXmlChar(c) || char.IsSurrogatePair(src, i) || i > 0 && char.IsSurrogatePair(src, i - 1)).ToArray());
     }
 }

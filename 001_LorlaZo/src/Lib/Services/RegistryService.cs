@@ -46,10 +46,12 @@ namespace LorlaZo.Lib.Services
                 return true;
             }
 
-            var userChoice = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\mailto\UserChoice");
-            if (userChoice?.GetValue("ProgId") is string value && value == "Front.AssocUrl.Mailto")
+            using (var userChoice = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\mailto\UserChoice"))
             {
-                return true;
+                if (userChoice?.GetValue("ProgId") is string value && value == "Front.AssocUrl.Mailto")
+                {
+                    return true;
+                }
             }
 
             return false;
@@ -72,10 +74,12 @@ namespace LorlaZo.Lib.Services
 
         private void CheckAndLaunch(string launchArgs, params string[] schemes)
         {
-            var key = Registry.CurrentUser.OpenSubKey(@"Software\Classes\Front.AssocUrl.Mailto\shell\open\command");
-            if (key?.GetValue(string.Empty) is string value && value.Contains(executablePath))
+            using (var key = Registry.CurrentUser.OpenSubKey(@"Software\Classes\Front.AssocUrl.Mailto\shell\open\command"))
             {
-                return;
+                if (key?.GetValue(string.Empty) is string value && value.Contains(executablePath))
+                {
+                    return;
+                }
             }
 
             var start = new ProcessStartInfo
