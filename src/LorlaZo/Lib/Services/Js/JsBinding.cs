@@ -94,7 +94,7 @@ namespace LorlaZo.Lib.Services.Js
 
         public void ReplaceMisspelling(string word)
         {
-            messenger.Send(new ReplaceMissplellingMessage(word));
+            messenger.Send(new ReplaceMisspellingMessage(word));
         }
 
         public void AddToDictionary(string word)

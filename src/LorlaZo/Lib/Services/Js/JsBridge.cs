@@ -45,7 +45,7 @@ namespace LorlaZo.Lib.Services.Js
 
             // The messenger is held only long enough to register; handlers are keyed on this
             // instance, and no unregister is shown here.
-            messenger.Register<ReplaceMissplellingMessage>(
+            messenger.Register<ReplaceMisspellingMessage>(
                 this, 
                 this.OnReplaceMisspelling);
 
@@ -155,7 +155,7 @@ namespace LorlaZo.Lib.Services.Js
             this.browser.EvaluateScriptAsync(javascript);
         }
 
-        private void OnReplaceMisspelling(ReplaceMissplellingMessage message)
+        private void OnReplaceMisspelling(ReplaceMisspellingMessage message)
         {
             // Every bridge receives these broadcast messages, so only the bridge of the active
             // view acts; otherwise each open browser would replace, copy or paste at once.

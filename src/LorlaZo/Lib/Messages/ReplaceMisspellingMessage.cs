@@ -1,8 +1,8 @@
 namespace LorlaZo.Lib.Messages
 {
-    public class ReplaceMissplellingMessage
+    public class ReplaceMisspellingMessage
     {
-        public ReplaceMissplellingMessage(string newSpelling)
+        public ReplaceMisspellingMessage(string newSpelling)
         {
             NewSpelling = newSpelling;
         }
