@@ -20,7 +20,7 @@ namespace LorlaZo.Tests
 
         public string SelectSaveFileOnMain(string directory, string fileName) => FileToSave;
 
-        public void RunOnMainThead(Action action) => MainThreadRuns++;
+        public void RunOnMainThread(Action action) => MainThreadRuns++;
 
         public void UpdateBadgeOverlay(string badgeCount)
         {

@@ -5,7 +5,7 @@ namespace LorlaZo.Lib.UIServices
 {
     internal class DispatcherService : IDispatcherService
     {
-        public void RunOnMainThead(Action action)
+        public void RunOnMainThread(Action action)
         {
             Application.Current.Dispatcher.Invoke(action);
         }

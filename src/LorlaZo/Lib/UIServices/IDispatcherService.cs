@@ -4,6 +4,6 @@ namespace LorlaZo.Lib.UIServices
 {
     public interface IDispatcherService
     {
-        void RunOnMainThead(Action action);
+        void RunOnMainThread(Action action);
     }
 }

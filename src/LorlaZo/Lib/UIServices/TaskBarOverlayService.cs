@@ -20,7 +20,7 @@ namespace LorlaZo.Lib.UIServices
 
         public void UpdateBadgeOverlay(string badgeCount)
         {
-            dispatcherService.RunOnMainThead(() =>
+            dispatcherService.RunOnMainThread(() =>
             {
                 var window = Application.Current.MainWindow;
                 window.TaskbarItemInfo = window.TaskbarItemInfo ?? new TaskbarItemInfo();

@@ -17,7 +17,7 @@ namespace LorlaZo.Lib.UIServices
 
         public void ActivateMainWindow()
         {
-            dispatcherService.RunOnMainThead(() =>
+            dispatcherService.RunOnMainThread(() =>
             {
                 var window = System.Windows.Application.Current.MainWindow;
                 if (window.WindowState == WindowState.Minimized)
@@ -42,7 +42,7 @@ namespace LorlaZo.Lib.UIServices
         private string Show<T>(T dialog, System.Func<T, string> result) where T : CommonDialog
         {
             string selected = null;
-            dispatcherService.RunOnMainThead(() =>
+            dispatcherService.RunOnMainThread(() =>
             {
                 using (dialog)
                 {

@@ -76,7 +76,7 @@ namespace LorlaZo.Lib.Services.Js
                 return;
             }
 
-            dispatcherService.RunOnMainThead(() =>
+            dispatcherService.RunOnMainThread(() =>
             {
                 Clipboard.SetDataObject(textToCopy);
             });
