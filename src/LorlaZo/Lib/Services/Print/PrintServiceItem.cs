@@ -26,7 +26,7 @@ namespace LorlaZo.Lib.Services.Print
             };
         }
 
-        public bool Done => (DateTime.UtcNow - frameLoadEndedDate) > TimeSpan.FromMinutes(0.5);
+        public bool Done => (DateTime.UtcNow - frameLoadEndedDate) > TimeSpan.FromSeconds(30);
 
         public void Dispose()
         {
