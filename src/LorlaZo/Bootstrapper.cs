@@ -16,7 +16,7 @@ namespace LorlaZo
         public static IUnityContainer Build()
         {
             var container = new UnityContainer();
-            container.RegisterInstance(Messenger.Default as IMessenger);
+            container.RegisterInstance<IMessenger>(Messenger.Default);
             container.RegisterSingleton<IAppConstants, AppConstants>();
             container.RegisterSingleton<ITextHelpers, TextHelpers>();
             container.RegisterSingleton<IJsonService, JsonService>();

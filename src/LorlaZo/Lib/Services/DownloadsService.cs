@@ -68,7 +68,7 @@ namespace LorlaZo.Lib.Services
             client.DownloadFileCompleted += (s, e) =>
             {
                 downloads.TryRemove(url, out _);
-                ((WebClient)s).Dispose();
+                client.Dispose();
                 if (e.Cancelled || e.Error != null)
                 {
                     File.Delete(path);
